@@ -18,10 +18,10 @@ namespace lanvoLix
 			try
 			{
 				FIslemMsjBitir = false;
-				// Status polls keep the previous request, response and output box. Every other
-				// command starts from empty members, so no field from an earlier command leaks
-				// into this one.
-				if (TranPrms.ReqTag != PCPOSOKC.Tags.TAG_AC_STATUS)
+				// The batch keeps the members its caller filled (the items of
+				// XMLSatisHareketIslemleri). Every other command starts from empty members, so no
+				// field from an earlier command leaks into this one.
+				if (TranPrms.ReqTag != PCPOSOKC.Tags.tag_57_ECRMultipleSaleReq)
 				{
 					//Butun Bilgileri Sifirla
 					TranPrms.reqMem = new PCPOSOKC.Members();
@@ -33,7 +33,7 @@ namespace lanvoLix
 						TranPrms.rtbTranResult = textboxLog;
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_X)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_21_ECRPriceChangeReq)
 				{
 					// The response tables are allocated before the call so the library has slots
 					// to fill: 8 VAT group totals and 3 payment summaries.
@@ -41,7 +41,7 @@ namespace lanvoLix
 					TranPrms.rspMem.PaymentSummary = new PCPOSOKC.PaymentSummaryTable[3];
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_CTRL_MODE)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_43_ECRCashierLockLogonReq)
 				{
 					if (FCihazModu != "")
 						TranPrms.reqMem.EcrMode = FCihazModu;
@@ -49,7 +49,7 @@ namespace lanvoLix
 						TranPrms.reqMem.EcrMode = "02"; //Ara Satıs islemi
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_BILL_SERIAL_NO)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_15_ECRStartDocumentReq)
 				{
 					if ((FTahsilatKodu == 1) || (FTahsilatKodu == 2))
 					{
@@ -99,8 +99,8 @@ namespace lanvoLix
 					}
 				}
 				
-				if ((TranPrms.ReqTag == PCPOSOKC.Tags.TAG_CSHR_LI)
-				    || (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_CTRL_MODE))
+				if ((TranPrms.ReqTag == PCPOSOKC.Tags.tag_41_ECRCashierLogonReq)
+				    || (TranPrms.ReqTag == PCPOSOKC.Tags.tag_43_ECRCashierLockLogonReq))
 				{
 					// New cashier credentials are used for one login only and then cleared. Later
 					// logins and mode changes fall back to the ERP cashier. Only the ERP cashier
@@ -119,7 +119,7 @@ namespace lanvoLix
 					FnewKasiyerSifre = "";
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_SALE)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_19_ECRReceiptLineReq)
 				{
 					// Process type is "A" followed by the sale type, e.g. "A1" for an item sale.
 					// Only types 1 and 3 fill extra fields.
@@ -140,7 +140,7 @@ namespace lanvoLix
 						TranPrms.reqMem.Amount = FOKCIndTutari.ToString().PadLeft(12,'0');
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_PAYMENT)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_23_ECRPaymentLineReq)
 				{
 					if (FOdemeIslemTipi == "")
 					{
@@ -184,7 +184,7 @@ namespace lanvoLix
 					}
 				}
 				
-				if ((TranPrms.ReqTag == PCPOSOKC.Tags.TAG_DISPLAY_U) && (FErpFisSonuMesaji.Length > 0))
+				if ((TranPrms.ReqTag == PCPOSOKC.Tags.tag_17_ECREndDocumentReq) && (FErpFisSonuMesaji.Length > 0))
 				{
 					// FreeText layout is format (2 digits) + layout (2 digits) + message length as
 					// two lowercase hex digits + the ISO-8859-9 bytes as hex. A 12-character
@@ -195,7 +195,7 @@ namespace lanvoLix
 					TranPrms.reqMem.FreeText = TranPrms.reqMem.FreeText + PCPOSOKC.Utils.ByteArrayToHexString(b2,b2.Length);
 				}
 				
-				if ((TranPrms.ReqTag == PCPOSOKC.Tags.TAG_WRITE_TO_PS) && (FBelgeSatirMesaji.Length > 0))
+				if ((TranPrms.ReqTag == PCPOSOKC.Tags.tag_29_ECRBelgeMesajiReq) && (FBelgeSatirMesaji.Length > 0))
 				{
 					// Same layout as the receipt-end text, but sent to paper station 1. The format
 					// and layout come from the receipt-end settings.
@@ -205,7 +205,7 @@ namespace lanvoLix
 					TranPrms.reqMem.FreeText = TranPrms.reqMem.FreeText + PCPOSOKC.Utils.ByteArrayToHexString(b3,b3.Length);
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_PRINT_REPORT)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_31_ECRReportReq)
 				{
 					// Z-number range reports take the start and end numbers from the numeric
 					// boxes, padded to 4 digits. Date range reports take the two date pickers.
@@ -234,17 +234,17 @@ namespace lanvoLix
 					}
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_DEP_LIST)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_61_ECRGetMenuReq)
 				{
 					TranPrms.rspMem.DepList = new PCPOSOKC.DepListTable[8];
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_ACQUIRER_LIST)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_59_ECRbankaTanimRequest)
 				{
 					TranPrms.rspMem.BankList = new PCPOSOKC.BankListTable[15];
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_LAST_DOC_REQ)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_26_ECRCardInfoReq)
 				{
 					// The installment count is passed through MaxInt32 with 0 before use. It is
 					// sent only when above 1, padded to 4 digits here and to 2 digits in the
@@ -262,7 +262,7 @@ namespace lanvoLix
 					TranPrms.reqMem.InternalErrNum = "0";
 				}
 				
-				if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_EXTRA)
+				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_45_ECRSetupReq)
 				{
 					// These bits are only ever OR'd in. Clearing a box does not remove a bit
 					// already set in FecrConfig.
@@ -323,7 +323,7 @@ namespace lanvoLix
 		{
 			try
 			{
-				TranPrms.ReqTag = PCPOSOKC.Tags.TAG_PERIPHERY_STATUS_INFO;
+				TranPrms.ReqTag = PCPOSOKC.Tags.tag_11_ECRDeviceStatusReq;
 				TranPrms.reqMem = new PCPOSOKC.Members();
 				TranPrms.rspMem = new PCPOSOKC.Members();
 				
@@ -378,7 +378,7 @@ namespace lanvoLix
 			FoldHataKodu = FHataKodu;
 			FoldHataKoduSTR = FHataKoduSTR;
 			FHataKodu = AHataKodu;
-			if (TranPrms.ReqTag == PCPOSOKC.Tags.TAG_AC)
+			if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_03_ECRConnectionReq)
 				aislemtip = "Cihaz bağlantı işlemi.";
 			
 			// Negative codes are connection or library errors described locally; zero and positive
@@ -699,6 +699,46 @@ namespace lanvoLix
 			if (AyarlarDoyasiYukle() == true)
 				BaglantiYoluAcamaIslemleri(true);
 			EI.SetLogStat(true,"Logs");
+		}
+		
+		/// <summary>
+		/// Closes any open connection and opens the one the settings name: BAGLANTI_TIPI 1 is
+		/// TCP/IP to IPNO:PORTNO, any other the serial COMPORT at BAUDRATE. AMesajGoster also
+		/// shows the outcome in the log.
+		/// </summary>
+		private void BaglantiYoluAcamaIslemleri(bool AMesajGoster)
+		{
+			try
+			{
+				EI.COMM_Close();
+				FBaglantiDrm = false;
+				FEslestirmeDrm = false;
+				StatusLabel0.Text = "Kapalı";
+				int ASonuc = (FBaglantiTipi == 1) ? EI.COMM_Open(1, FIPNo, FPortNo) : EI.COMM_Open(2, FComPort, FBaudRate);
+				FBaglantiDrm = (ASonuc == 0);
+				if (!FBaglantiDrm)
+					SonucMesajAyarla(true, AMesajGoster, string.Format("HATA={0}={1} bağlantısı açılamadı. {2}", ASonuc, FBaglatiTipiSTR, GetHataDurumu(ASonuc)));
+				else if (AMesajGoster)
+					KisaMesajAyarla(true, string.Format("{0} bağlantısı açıldı.", FBaglatiTipiSTR));
+			}
+			catch (Exception ex)
+			{
+				exMessageDurumAyarla(ex.Message);
+				ExceptionLogKaydiAyarla(MethodBase.GetCurrentMethod().Name, ex.Message, ex.StackTrace);
+				FBaglantiDrm = false;
+			}
+		}
+		
+		/// <summary>
+		/// Pairs with the device on a worker task; the task sets FEslestirmeDrm and shows "Bağlı"
+		/// when the device accepts, and clears FGenelIslemVar when it ends.
+		/// </summary>
+		public void CihazEslestirmeAyarla()
+		{
+			FGenelIslemVar = true;
+			FEslestirmeDrm = false;
+			TranPrms.ReqTag = PCPOSOKC.Tags.tag_03_ECRConnectionReq;
+			OKCSendCmd2ECRCalistirTask(TranPrms);
 		}
 	}
 }

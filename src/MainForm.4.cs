@@ -375,7 +375,7 @@ namespace lanvoLix
                     if (FUrunSay == 0)
                     {
                         /* BatchEkleSales */
-                        TranPrms.ReqTag = Tags.MIDETIA_TAG_BATCHSTRING;
+                        TranPrms.ReqTag = Tags.tag_57_ECRMultipleSaleReq;
                         TranPrms.reqMem = new Members();
                         TranPrms.rspMem = new Members();
                         TranPrms.rtbTranResult = textboxLog;
@@ -627,7 +627,7 @@ namespace lanvoLix
                 // The request goes out as a general operation. Success is judged only by the
                 // device error code.
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.MIDETIA_TAG_GETDRAWERSTAT;
+                TranPrms.ReqTag = Tags.tag_53_ECRDrawerStatusReq;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 return (FHataKodu == 0);
             }
@@ -653,7 +653,7 @@ namespace lanvoLix
                 // be read.
                 if (GetCekmeceDurumuAl() && FDrawerStat == 0) /* FDrawerStat 0=Çekmece Kapalı*/
                 {
-                    TranPrms.ReqTag = Tags.MIDETIA_TAG_OPENDRAWER;
+                    TranPrms.ReqTag = Tags.tag_52_ECRDrawerOpenReq;
                     OKCSendCmd2ECRCalistirNormal(TranPrms);
                     if (FHataKodu == 0)
                     {
@@ -692,7 +692,7 @@ namespace lanvoLix
                 // The call is marked as a general operation before it is sent. The result is read
                 // only from FHataKodu.
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.MIDETIA_TAG_GETVATS;
+                TranPrms.ReqTag = Tags.tag_37_ECRGetKDVRateReq;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 if (FHataKodu == 0)
                 {
@@ -723,7 +723,7 @@ namespace lanvoLix
             try
             {
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.MIDETIA_TAG_GETDEPTS;
+                TranPrms.ReqTag = Tags.tag_61_ECRGetMenuReq;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 if (FHataKodu == 0)
                 {
@@ -754,7 +754,7 @@ namespace lanvoLix
             try
             {
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.MIDETIA_TAG_GETBANKS;
+                TranPrms.ReqTag = Tags.tag_59_ECRbankaTanimRequest;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 if (FHataKodu == 0)
                 {

@@ -101,6 +101,7 @@ namespace lanvoLix
                             else if (FKontrol && FIslemKodu == "KDVBILGILERIAL") GetKDVTanimBilgileri();
                             else if (FKontrol && FIslemKodu == "KISIMBILGILERIAL") GetKisimTanimBilgileri();
                             else if (FKontrol && FIslemKodu == "BANKABILGILERIAL") GetBankaTanimBilgileri();
+                            else if (FKontrol && FIslemKodu == "POSODEMEIPTAL") PosOdemeIptalIslemi();
                         }
                     }
                     finally 
@@ -140,13 +141,51 @@ namespace lanvoLix
             }
         }
 
+        /// <summary>
+        /// Asks for the card payment to cancel and sends its cancel (payment process type 30).
+        /// The dialog's Vazgeç writes its own result.
+        /// </summary>
+        private bool PosOdemeIptalIslemi()
+        {
+            try
+            {
+                PosOdemeIptal APosOdemeIptal = new PosOdemeIptal();
+                UygulamaGizleGoster(1);
+                APosOdemeIptal.ShowDialog(this);
+                if (APosOdemeIptal.editSonuc.Text != "TAMAM") return false;
+                FAcquirerID = APosOdemeIptal.editAcquirerID.Text.Trim();
+                FBatchNo = APosOdemeIptal.editBatchNo.Text.Trim();
+                FStanNo = APosOdemeIptal.editStanNo.Text.Trim();
+                FGenelIslemVar = true;
+                FOdemeIslemTipi = "30";
+                TranPrms.ReqTag = Tags.tag_23_ECRPaymentLineReq;
+                OKCSendCmd2ECRCalistirNormal(TranPrms);
+                FOdemeIslemTipi = "";
+                if (FHataKodu == 0)
+                {
+                    SonucMesajAyarla(true, true, "TAMAM=Pos Ödeme İptali=Pos ödeme iptal edildi.");
+                    return true;
+                }
+                SonucMesajAyarla(true, true, String.Format("HATA=Pos Ödeme İptali=Pos ödeme iptal edilemedi. {0}: {1}", FHataKodu.ToString(), FHataKoduSTR));
+                return false;
+            }
+            catch (Exception ex)
+            {
+                FOdemeIslemTipi = "";
+                exMessageDurumAyarla(ex.Message);
+                ExceptionLogKaydiAyarla("PosOdemeIptalIslemi", ex.Message, ex.StackTrace);
+                SonucMesajAyarla(true, true, String.Format("HATA=Pos Ödeme İptali=Pos ödeme iptal edilirken bir hata oluştu. ex: {0}", FexMessageSTR));
+                return false;
+            }
+        }
+
         bool OKCKasiyerGirisiYap()
         {
             try
             {
                 //Kasiyer i gir
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.TAG_SET_SELLER;
+                TranPrms.ReqTag = Tags.tag_41_ECRCashierLogonReq;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 if (FHataKodu == 0) return true;
                 else
@@ -176,7 +215,7 @@ namespace lanvoLix
         {
             try
             {
-                TranPrms.ReqTag = Tags.TAG_PING;
+                TranPrms.ReqTag = Tags.tag_11_ECRDeviceStatusReq;
                 TranPrms.reqMem = new Members();
                 TranPrms.rspMem = new Members();
 
@@ -208,7 +247,7 @@ namespace lanvoLix
                 if (FHataKodu == 0)
                 {
                     FGenelIslemVar = true;
-                    TranPrms.ReqTag = Tags.TAG_PING;
+                    TranPrms.ReqTag = Tags.tag_11_ECRDeviceStatusReq;
                     OKCSendCmd2ECRCalistirNormal(TranPrms);
 
                     if (FHataKodu == 0) return true;
@@ -239,7 +278,7 @@ namespace lanvoLix
             {
                 FGenelIslemVar = true;
                 FCihazModu = ACihazModu;
-                TranPrms.ReqTag = Tags.TAG_SET_DEVICE_MODE;
+                TranPrms.ReqTag = Tags.tag_43_ECRCashierLockLogonReq;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 if (FHataKodu == 0) 
                     return true;
@@ -267,7 +306,7 @@ namespace lanvoLix
             try
             {
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.TAG_SET_INVOICE_OPEN;
+                TranPrms.ReqTag = Tags.tag_15_ECRStartDocumentReq;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 if (FHataKodu == 0) return true;
                 else
@@ -293,7 +332,7 @@ namespace lanvoLix
             try
             {
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.TAG_VOID_INVOICE;
+                TranPrms.ReqTag = Tags.tag_19_ECRReceiptLineReq;
                 FSatisIslemTipi = 7;
                 FBelgeIptalEdildi=false;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
@@ -332,7 +371,7 @@ namespace lanvoLix
             try
             {
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.TAG_VOID_INVOICE;
+                TranPrms.ReqTag = Tags.tag_19_ECRReceiptLineReq;
                 FSatisIslemTipi = ASatisIslemTipi;
 
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
@@ -401,7 +440,7 @@ namespace lanvoLix
                 {
                     IslemLogKaydiAyarla(String.Format("Açıkma Yazama İşlemi: {0}", AAciklama));
                     FBelgeSatirMesaji = AAciklama;
-                    TranPrms.ReqTag = Tags.TAG_EXT_FREE_TEXT;
+                    TranPrms.ReqTag = Tags.tag_29_ECRBelgeMesajiReq;
                     TranPrms.reqMem = new Members();
                     TranPrms.rspMem = new Members();
                     // The header is 2 digits of format, 2 digits of layout and the text length as
@@ -459,7 +498,7 @@ namespace lanvoLix
                 if (AKartOkumaVar)
                 {
 
-                    TranPrms.ReqTag = Tags.TAG_READ_CREDITCARD;
+                    TranPrms.ReqTag = Tags.tag_26_ECRCardInfoReq;
 
                     // A negative installment count becomes 0. An installment count is sent only
                     // when it is above 1, padded to 4 digits, so 6 becomes "0006".
@@ -553,7 +592,7 @@ namespace lanvoLix
                 FStanNo = "";
 
                 if (AOdemeKodu > 0) FOKCOdemeKodu = AOdemeKodu;
-                TranPrms.ReqTag = Tags.TAG_CLOSE_INVOICE_WITHOUT_RECEIPT;
+                TranPrms.ReqTag = Tags.tag_23_ECRPaymentLineReq;
                 FOdemeIslemTipi = "";
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 FOKCOdemeKoduSTR = GetOdemeKoduAciklamasi(AOdemeKodu);
@@ -651,7 +690,7 @@ namespace lanvoLix
             try
             {
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.TAG_GET_INVOICE_SUBTOTAL_INFO;
+                TranPrms.ReqTag = Tags.tag_21_ECRPriceChangeReq;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 if (FHataKodu == 0) return true;
                 else return false;
@@ -674,7 +713,7 @@ namespace lanvoLix
             try
             {
                 FGenelIslemVar = true;
-                TranPrms.ReqTag = Tags.TAG_CLOSE_INVOICE;
+                TranPrms.ReqTag = Tags.tag_17_ECREndDocumentReq;
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
                 if (FHataKodu == 0) 
                 {

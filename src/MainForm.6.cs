@@ -50,7 +50,7 @@ namespace lanvoLix
 					DisplayMember(TranPrms.rtbTranResult, "ZNum", TranPrms.rspMem.ZNum);
 				}
 				
-				if (TranPrms.ReqTag == Tags.TdrwrReq) {
+				if (TranPrms.ReqTag == Tags.tag_53_ECRDrawerStatusReq) {
 					// Drawer state is reset before reading so that a drawer reply without
 					// DrawerStat reports 0 and an empty text rather than the last known state.
 					FDrawerStat = 0;
@@ -210,7 +210,7 @@ namespace lanvoLix
 				FOKCTcKimlikNo = TranPrms.rspMem.Tckn;
 				FOKCVergiNo = TranPrms.rspMem.Vkn;
 				
-				if (TranPrms.ReqTag == Tags.KDVRateReq) {
+				if (TranPrms.ReqTag == Tags.tag_37_ECRGetKDVRateReq) {
 					if (System.Convert.ToUInt32(TranPrms.rspMem.InternalErrNum) == 0) {
 						
 						// VatRates is read as eight two-character slots, so it must hold at least
@@ -263,7 +263,7 @@ namespace lanvoLix
 								                                  ));
 						}
 					}
-				} else if (TranPrms.ReqTag == Tags.TotReq) {
+				} else if (TranPrms.ReqTag == Tags.tag_21_ECRPriceChangeReq) {
 					if (System.Convert.ToUInt32(TranPrms.rspMem.InternalErrNum) == 0) {
 						FVatGrpItemCnt = TranPrms.rspMem.VatGrpItemCnt;
 						
@@ -295,7 +295,7 @@ namespace lanvoLix
 							}
 						}
 					}
-				} else if (TranPrms.ReqTag == Tags.DeptReportReq) {
+				} else if (TranPrms.ReqTag == Tags.tag_61_ECRGetMenuReq) {
 					MStrKisimListesi.Clear();
 					
 					String vSTR3 = "";
@@ -320,7 +320,7 @@ namespace lanvoLix
 					}
 					
 					MStrKisimListesi.SaveToFile(prjDosyaYollari.dosyaKisimListesi);
-				} else if (TranPrms.ReqTag == Tags.ListBankInfoReq) {
+				} else if (TranPrms.ReqTag == Tags.tag_59_ECRbankaTanimRequest) {
 					MStrBankaListesi.Clear();
 					
 					String vSTR3 = "";
@@ -380,7 +380,7 @@ namespace lanvoLix
 					
 					// The request tag is set before the new cashier id and password fields, which
 					// the send routine reads from this form's state.
-					TranPrms.ReqTag = Tags.CashierLoginReq;
+					TranPrms.ReqTag = Tags.tag_41_ECRCashierLogonReq;
 					
 					FnewKasiyerID = comboKasiyerID.Text;
 					FnewKasiyerSifre = editKasiyerSifresi.Text;
@@ -568,7 +568,7 @@ namespace lanvoLix
 						
 						FRaporKoduSTR = GetRaporKoduAciklamasi(FRaporKodu);
 
-						TranPrms.ReqTag = Tags.ReportReq;
+						TranPrms.ReqTag = Tags.tag_31_ECRReportReq;
 
 						OKCSendCmd2ECRCalistirNormal(TranPrms);
 						
@@ -600,7 +600,7 @@ namespace lanvoLix
 			if (!FSatisIslemVar && !FGenelIslemVar && FEslestirmeDrm) {
 				try {
 					FGenelIslemVar = true;
-					TranPrms.ReqTag = Tags.ECRRestartReq;
+					TranPrms.ReqTag = Tags.tag_47_ECRRestartReq;
 					
 					OKCSendCmd2ECRCalistirNormal(TranPrms);
 					
@@ -627,6 +627,146 @@ namespace lanvoLix
 					MessageBox.Show(String.Format("Cihaz meşgul veya bağlantı yok! {0} yapılmakta", FIslemKoduSTR));
 				else
 					MessageBox.Show("Cihaz meşgul veya bağlantı yok! Daha sonra yeniden deneyiniz.");
+			}
+		}
+		
+		void CihazMesgulMesaji()
+		{
+			if (FIslemKoduSTR != "")
+				MessageBox.Show(String.Format("Cihaz meşgul veya bağlantı yok! {0} yapılmakta", FIslemKoduSTR));
+			else
+				MessageBox.Show("Cihaz meşgul veya bağlantı yok! Daha sonra yeniden deneyiniz.");
+		}
+		
+		void BtnCihazBaglantiYapClick(object sender, EventArgs e)
+		{
+			// The settings are read again, so a changed connection is picked up as at start.
+			if (!FSatisIslemVar && !FGenelIslemVar) {
+				if (AyarlarDoyasiYukle()) {
+					BaglantiYoluAcamaIslemleri(true);
+					if (FBaglantiDrm) CihazEslestirmeAyarla();
+				}
+			} else
+				CihazMesgulMesaji();
+		}
+		
+		void BtnCihazEslesmeYapClick(object sender, EventArgs e)
+		{
+			if (!FSatisIslemVar && !FGenelIslemVar) {
+				if (FBaglantiDrm)
+					CihazEslestirmeAyarla();
+				else
+					MessageBox.Show("Cihaz bağlantısı yok! Önce cihaz bağlantısı yapınız.");
+			} else
+				CihazMesgulMesaji();
+		}
+		
+		void BtnCihazDurumUyarlaClick(object sender, EventArgs e)
+		{
+			if (!FSatisIslemVar && !FGenelIslemVar && FEslestirmeDrm) {
+				try {
+					// The first two characters of the choice are the mode: "02" sales, "03" admin.
+					if (CihazModuDegistir(comboCihazDrm.Text.Substring(0, 2))) {
+						OKCPing();
+						MessageBox.Show(String.Format("Cihaz durumu uyarlandı. {0}", FCihazDrmKoduSTR));
+					}
+					else
+						MessageBox.Show(String.Format("Cihaz durumu uyarlanamadı. {0}: {1}", FHataKodu, FHataKoduSTR));
+				}
+				catch (Exception ex) {
+					exMessageDurumAyarla(ex.Message);
+					ExceptionLogKaydiAyarla("BtnCihazDurumUyarlaClick", ex.Message, ex.StackTrace);
+					FGenelIslemVar = false;
+				}
+			} else
+				CihazMesgulMesaji();
+		}
+		
+		void BtnAlarlariUygulaClick(object sender, EventArgs e)
+		{
+			if (!FSatisIslemVar && !FGenelIslemVar && FEslestirmeDrm) {
+				try {
+					FGenelIslemVar = true;
+					TranPrms.ReqTag = Tags.tag_45_ECRSetupReq;
+					OKCSendCmd2ECRCalistirNormal(TranPrms);
+					if (FHataKodu == 0)
+						MessageBox.Show("Cihaz ayarları uygulandı.");
+					else
+						MessageBox.Show(String.Format("Cihaz ayarları uygulanamadı. {0}: {1}", FHataKodu, FHataKoduSTR));
+				}
+				catch (Exception ex) {
+					exMessageDurumAyarla(ex.Message);
+					ExceptionLogKaydiAyarla("BtnAlarlariUygulaClick", ex.Message, ex.StackTrace);
+					FGenelIslemVar = false;
+				}
+			} else
+				CihazMesgulMesaji();
+		}
+		
+		void BtnCekmeceAcClick(object sender, EventArgs e)
+		{
+			if (!FSatisIslemVar && !FGenelIslemVar && FEslestirmeDrm)
+				CekmeceAc();
+			else
+				CihazMesgulMesaji();
+		}
+		
+		void BtnVersBilgileriClick(object sender, EventArgs e)
+		{
+			if (!FSatisIslemVar && !FGenelIslemVar && FEslestirmeDrm) {
+				try {
+					// While the flag is set the answer is written into textboxCihazBilgileri.
+					FGenelIslemVar = true;
+					FCihazBilgileriniAl = true;
+					TranPrms.ReqTag = Tags.tag_11_ECRDeviceStatusReq;
+					OKCSendCmd2ECRCalistirNormal(TranPrms);
+					DisplayMember(textboxCihazBilgileri, "EcrVendorName", FEcrVendorNameDF41);
+					DisplayMember(textboxCihazBilgileri, "EcrModel", FEcrModelDF41);
+					DisplayMember(textboxCihazBilgileri, "EcrSerial", FEcrSerialDF41);
+					DisplayMember(textboxCihazBilgileri, "Status 1", FstatusDF6F_1);
+					DisplayMember(textboxCihazBilgileri, "Status 2", FstatusDF6F_2);
+					DisplayMember(textboxCihazBilgileri, "Status 3", FstatusDF6F_3);
+					DisplayMember(textboxCihazBilgileri, "Status 4", FstatusDF6F_4);
+					DisplayMember(textboxCihazBilgileri, "Status 5", FstatusDF6F_5);
+				}
+				catch (Exception ex) {
+					exMessageDurumAyarla(ex.Message);
+					ExceptionLogKaydiAyarla("BtnVersBilgileriClick", ex.Message, ex.StackTrace);
+					FGenelIslemVar = false;
+				}
+				FCihazBilgileriniAl = false;
+			} else
+				CihazMesgulMesaji();
+		}
+		
+		void BtnTemizleClick(object sender, EventArgs e)
+		{
+			textboxCihazBilgileri.Clear();
+		}
+		
+		void Label3DoubleClick(object sender, EventArgs e)
+		{
+			// The special-use code and the error list export are hidden until asked for here.
+			editOzelKodu.Visible = !editOzelKodu.Visible;
+			btnHataAciklamasiCikart.Visible = editOzelKodu.Visible;
+		}
+		
+		void BtnHataAciklamasiCikartClick(object sender, EventArgs e)
+		{
+			try {
+				// One "code;text" line for every code that GetHataDurumu describes.
+				TStringList AHataListesi = new TStringList();
+				for (int i = -20; i <= 275; i++) {
+					string AHataSTR = GetHataDurumu(i);
+					if (AHataSTR != "Tanımsız hata kodu")
+						AHataListesi.Add(String.Format("{0};{1}", i, AHataSTR));
+				}
+				AHataListesi.SaveToFile(prjDosyaYollari.dosyaHataMesajListesi);
+				MessageBox.Show(String.Format("Hata kodu açıklamaları kaydedildi. {0}", prjDosyaYollari.dosyaHataMesajListesi));
+			}
+			catch (Exception ex) {
+				exMessageDurumAyarla(ex.Message);
+				ExceptionLogKaydiAyarla("BtnHataAciklamasiCikartClick", ex.Message, ex.StackTrace);
 			}
 		}
 	}

@@ -97,15 +97,15 @@ namespace lanvoLix
         /// exceptions, end by setting FIslemMsjBitir true and FGenelIslemVar false so the waiting
         /// message can stop and a new operation can start.
         /// </summary>
-        private void OKCSendCmd2ECRCalistirTask(TranParams TranPrms)
+        private void OKCSendCmd2ECRCalistir(TranParams TranPrms)
         {
             try
             {
                 switch (TranPrms.ReqTag)
                 {
-                    // LOGIN only records the error number and text; it skips the one second wait
+                    // A cashier login only records the error number and text; it skips the one second wait
                     // and the status and short message updates done for every other tag.
-                    case Tags.LOGIN:
+                    case Tags.tag_41_ECRCashierLogonReq:
                         EI.SendCmd2ECR(TranPrms.ReqTag, TranPrms.reqMem, ref TranPrms.rspMem);
                         FHataKodu = Convert.ToInt32(TranPrms.rspMem.InternalErrNum);
                         FHataKoduSTR = TranPrms.rspMem.InternalErrMsg;
@@ -120,11 +120,11 @@ namespace lanvoLix
                         break;
                 }
                 OKCBilgiPars(TranPrms);
-                // Only an INFO request changes the pairing flag and the status label; other tags
+                // Only a pairing request changes the pairing flag and the status label; other tags
                 // leave both as they were.
                 if (FHataKodu == 0)
                 {
-                    if (TranPrms.ReqTag == Tags.INFO)
+                    if (TranPrms.ReqTag == Tags.tag_03_ECRConnectionReq)
                     {
                         this.FEslestirmeDrm = true;
                         this.StatusLabel0.Text = "Bağlı";
@@ -133,9 +133,9 @@ namespace lanvoLix
                 }
                 else
                 {
-                    // A failed INFO marks the link closed, shows a result message that starts with
+                    // A failed pairing marks the link closed, shows a result message that starts with
                     // "HATA=" and runs the post-operation cleanup.
-                    if (TranPrms.ReqTag == Tags.INFO)
+                    if (TranPrms.ReqTag == Tags.tag_03_ECRConnectionReq)
                     {
                         this.FEslestirmeDrm = false;
                         this.StatusLabel0.Text = "Kapalı";
@@ -149,24 +149,27 @@ namespace lanvoLix
             catch (Exception E)
             {
                 exMessageDurumAyarla(E.Message);
-                ExceptionLogKaydiAyarla("OKCSendCmd2ECRCalistirTask", E.Message, E.StackTrace);
+                ExceptionLogKaydiAyarla("OKCSendCmd2ECRCalistir", E.Message, E.StackTrace);
                 FIslemMsjBitir = true;
                 FGenelIslemVar = false;
             }
         }
         #endregion Thread
 
+    }
 
-
-        #region Enum
-
-        //TransmissionType
-        public enum TransmissionType
+    public static class ControlUIThread
+    {
+        /// <summary>
+        /// Runs the action on the control's own thread: queued through BeginInvoke when the caller
+        /// is another thread, as TextboxLogApendTextBeginInvoke does, else at once.
+        /// </summary>
+        public static void UIThread(this Control AControl, MethodInvoker AIslem)
         {
-            Text,
-            Hex
+            if (AControl.InvokeRequired)
+                AControl.BeginInvoke(AIslem);
+            else
+                AIslem();
         }
-        #endregion Enum
-
     }
 }

@@ -32,7 +32,7 @@ namespace lanvoLix
             CurrentTransmissionType = TransmissionType.Text;
         }
        
-        public enum TransmissionType { Text, XML };
+        public enum TransmissionType { Text, XML, Hex };
         private TransmissionType _transType;
         public TransmissionType CurrentTransmissionType
         {
@@ -106,8 +106,6 @@ namespace lanvoLix
         private System.Windows.Forms.CheckBox cbCardInfoReqDisable;
         private System.Windows.Forms.Button btnHataAciklamasiCikart;
         private System.Windows.Forms.TextBox editOzelKodu;
-
-        private System.ComponentModel.IContainer components = null;
 
         private XmlDocument XMLERPFatura = new XmlDocument();
 
@@ -943,7 +941,7 @@ namespace lanvoLix
             }
         }
 
-        public void OKCSendCmd2ECRCalistirTask(PCPOSOKC.TranParams TranPrms)
+        public void OKCSendCmd2ECRCalistirTask(TranParams TranPrms)
         {
             Task goruntuTask;
 
@@ -963,13 +961,11 @@ namespace lanvoLix
 
             Task.Factory.StartNew(() =>
             {
-                int retVal = -99;
-
                 try
                 {
-                    // The result code is kept only in this lambda; callers learn the outcome
-                    // through the result file and fields that other code sets.
-                    retVal = EI.OKCSendCmd2ECRCalistir(TranPrms);
+                    // Callers learn the outcome through the result file and the fields that the
+                    // exchange sets.
+                    OKCSendCmd2ECRCalistir(TranPrms);
                 }
                 catch (Exception e)
                 {
