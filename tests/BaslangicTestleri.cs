@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace lanvoLix.Tests
@@ -10,20 +11,65 @@ namespace lanvoLix.Tests
         {
             using (OkcOrtami o = new OkcOrtami())
             {
-                Assert.Equal("Bağlı", o.Alan<System.Windows.Forms.ToolStripStatusLabel>("StatusLabel0").Text);
-                Assert.Equal("IP : 127.0.0.1:" + o.Cihaz.Port, o.Alan<System.Windows.Forms.ToolStripStatusLabel>("StatusLabel3").Text);
+                Assert.Equal("Bağlı", o.Alan<ToolStripStatusLabel>("StatusLabel0").Text);
+                Assert.Equal("IP : 127.0.0.1:" + o.Cihaz.Port, o.Alan<ToolStripStatusLabel>("StatusLabel3").Text);
+                Assert.Equal("1234", o.Alan<string>("FErpKasiyerSifreNormal"));
             }
         }
 
         [Fact]
-        public void SatisGonderFisiTamamlar()
+        public void AyarlarDosyasiYoksaHataVerilirBaglanilmaz()
+        {
+            using (OkcOrtami o = new OkcOrtami(false))
+            {
+                File.Delete(o.Dosya("okcayarlar.dat"));
+                o.Baslat();
+                Assert.Contains("Ayarlar dosyası bulunamadı.", o.Alan<RichTextBox>("textboxLog").Text);
+                Assert.Equal("Kapalı", o.Alan<ToolStripStatusLabel>("StatusLabel0").Text);
+            }
+        }
+
+        [Fact]
+        public void CihazYoksaBaglantiHatasiVeKomutaBaglantiYokCevabi()
+        {
+            using (OkcOrtami o = new OkcOrtami(false))
+            {
+                o.Cihaz.Durdur();
+                o.Baslat();
+                Assert.Contains("bağlantısı açılamadı. Port Kapalı veya Baglantı Kurulamadı!", o.Alan<RichTextBox>("textboxLog").Text);
+                Assert.Equal("HATA=BAGLANTIYOK=ÖKC bağlantısı yok.", o.Komut("KDVBILGILERIAL"));
+            }
+        }
+
+        [Fact]
+        public void YenidenBaslatmaSonrasiBaglantiYapDugmesiYenidenEslestirir()
         {
             using (OkcOrtami o = new OkcOrtami())
             {
-                string ASonuc = o.Komut("SATISGONDER", Veri.Fatura("25,50", Veri.Kalem("Su", "5,00", "3", "0", "1") + Veri.Kalem("simit", "6,00", "2", "1,50", "2"), Veri.Odeme(1, "25,50")));
-                Assert.StartsWith("TAMAM=TAMAM=Fiş işlemi tamamlandı.", ASonuc);
-                Assert.Contains("SİMİT", o.Cihaz.Kagit);
-                Assert.Equal(2550, o.Cihaz.Gun.Toplam);
+                o.Yanitla("MessageBoxForm");
+                o.Tikla("BtnYenidenBaslatClick");
+                Assert.Equal("Cihaza yeniden başlatma isteği gönderildi.", o.SonMesaj);
+                Assert.Equal("Kapalı", o.Alan<ToolStripStatusLabel>("StatusLabel0").Text);
+                Assert.Contains("YENİDEN BAŞLATILIYOR", o.Cihaz.Kagit);
+
+                o.Tikla("BtnCihazBaglantiYapClick");
+                OkcOrtami.Bekle(() => o.Alan<bool>("FEslestirmeDrm"));
+                Assert.Equal("Bağlı", o.Alan<ToolStripStatusLabel>("StatusLabel0").Text);
+            }
+        }
+
+        [Fact]
+        public void EslestirmeDugmesiBaglantiIsterVeYenidenEslestirir()
+        {
+            using (OkcOrtami o = new OkcOrtami())
+            {
+                o.Tikla("BtnCihazEslesmeYapClick");
+                OkcOrtami.Bekle(() => o.Alan<bool>("FEslestirmeDrm") && !o.Alan<bool>("FGenelIslemVar"));
+
+                o.AlanAyarla("FBaglantiDrm", false);
+                o.Yanitla("MessageBoxForm");
+                o.Tikla("BtnCihazEslesmeYapClick");
+                Assert.Equal("Cihaz bağlantısı yok! Önce cihaz bağlantısı yapınız.", o.SonMesaj);
             }
         }
     }
