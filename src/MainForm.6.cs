@@ -537,7 +537,7 @@ namespace lanvoLix
 						vErrMsg = "Başlangıç 'Plu No' ve bitiş 'Plu No' sıfırdan büyük olmak zorunda.";
 					}
 				} else if (radioZMaliTarih.Checked) {
-					if (ZRaporTarih1.Value > ZRaporTarih2.Value) {
+					if (ZRaporTarih1.Value.Date > ZRaporTarih2.Value.Date) {
 						vErrFlag = true;
 						vErrMsg = "Başlangıç 'ZRapor Tarihi' bitiş 'ZRapor Tarihi' inden büyük olamaz.";
 					}
