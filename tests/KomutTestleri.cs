@@ -64,25 +64,16 @@ namespace lanvoLix.Tests
             }
         }
 
-        [Fact]
-        public void CariTahsilatTamamlanir()
+        [Theory]
+        [InlineData("CARITAHSILAT", "Cari tahsilat", "CARİ TAHSİLAT", 10000)]
+        [InlineData("FATURATAHSILAT", "Fatura tahsilat", "TAHSİLAT 100.00  KOMİSYON 2.50", 10250)]
+        public void TahsilatTamamlanir(string AKomut, string ABelge, string AKagit, long AToplam)
         {
             using (OkcOrtami o = new OkcOrtami())
             {
-                Assert.StartsWith("TAMAM=TAMAM=Cari tahsilat işlemi tamamlandı.", o.Komut("CARITAHSILAT", null, Veri.CariHr(1, "100,00", "2,50")));
-                Assert.Contains("CARİ TAHSİLAT", o.Cihaz.Kagit);
-                Assert.Equal(10000, o.Cihaz.Gun.Toplam);
-            }
-        }
-
-        [Fact]
-        public void FaturaTahsilatiKomisyonuylaTamamlanir()
-        {
-            using (OkcOrtami o = new OkcOrtami())
-            {
-                Assert.StartsWith("TAMAM=TAMAM=Fatura tahsilat işlemi tamamlandı.", o.Komut("FATURATAHSILAT", null, Veri.CariHr(1, "100,00", "2,50")));
-                Assert.Contains("TAHSİLAT 100.00  KOMİSYON 2.50", o.Cihaz.Kagit);
-                Assert.Equal(10250, o.Cihaz.Gun.Toplam);
+                Assert.StartsWith("TAMAM=TAMAM=" + ABelge + " işlemi tamamlandı.", o.Komut(AKomut, null, Veri.CariHr(1, "100,00", "2,50")));
+                Assert.Contains(AKagit, o.Cihaz.Kagit);
+                Assert.Equal(AToplam, o.Cihaz.Gun.Toplam);
             }
         }
 
