@@ -103,8 +103,8 @@ namespace lanvoLix
             {
                 switch (TranPrms.ReqTag)
                 {
-                    // A cashier login only records the error number and text; it skips the one second wait
-                    // and the status and short message updates done for every other tag.
+                    // A cashier login only records the error number and text; it skips the one
+                    // second wait and the status and short message updates done for every other tag.
                     case Tags.tag_41_ECRCashierLogonReq:
                         EI.SendCmd2ECR(TranPrms.ReqTag, TranPrms.reqMem, ref TranPrms.rspMem);
                         FHataKodu = Convert.ToInt32(TranPrms.rspMem.InternalErrNum);

@@ -23,10 +23,12 @@ namespace lanvoLix.Tests
             }
         }
 
-        [Fact]
-        public void KartliSatisBankaBilgisiniFiseYazar()
+        [Theory]
+        [InlineData("BILGI_SORGUSU_VAR;2")]
+        [InlineData("BILGI_SORGUSU_VAR;1")]
+        public void KartliSatisBankaBilgisiniFiseYazar(string AKartBilgisiSorgusu)
         {
-            using (OkcOrtami o = new OkcOrtami())
+            using (OkcOrtami o = new OkcOrtami(true, AKartBilgisiSorgusu))
             {
                 string ASonuc = o.Komut("SATISGONDER", Veri.Fatura("10,00", Veri.Kalem("Ekmek", "10,00", "1", "0", "1"), Veri.Odeme(4, "10,00")));
                 Assert.StartsWith("TAMAM=TAMAM=", ASonuc);
