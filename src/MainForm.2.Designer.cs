@@ -451,7 +451,6 @@ namespace lanvoLix
 			// 
 			// groupKasiyerGirisi
 			// 
-			this.groupKasiyerGirisi.Controls.Add(this.comboBox1);
 			this.groupKasiyerGirisi.Controls.Add(this.comboKasiyerID);
 			this.groupKasiyerGirisi.Controls.Add(this.editKasiyerSifresi);
 			this.groupKasiyerGirisi.Controls.Add(this.BtnKasiyerGirisi);

@@ -350,6 +350,7 @@ namespace lanvoLix
 			// Commands are sent only when no sale or general operation is running and pairing is
 			// done. Otherwise the user is told what is in progress.
 			if (!FSatisIslemVar && !FGenelIslemVar && FEslestirmeDrm) {
+				FHataKodu = 0;
 				if (!OKCPing()) {
 					MessageBox.Show("Cihaz durumu alınamadı. Lütfen daha sonra yeniden deneyiniz.");
 					
@@ -507,6 +508,7 @@ namespace lanvoLix
 		void BtnRaporAlClick(object sender, EventArgs e)
 		{
 			if (!FSatisIslemVar && !FGenelIslemVar && FEslestirmeDrm) {
+				FHataKodu = 0;
 				if (!OKCPing()) {
 					MessageBox.Show("Cihaz durumu alınamadı. Lütfen daha sonra yeniden deneyiniz.");
 					

@@ -12,20 +12,22 @@ namespace lanvoLix.Tests
         {
             using (OkcOrtami o = new OkcOrtami())
             {
-                o.Alan<ComboBox>("comboKasiyerID").SelectedIndex = 2;
+                // The list the user sees at the Kasiyer ID spot, whichever control that is.
+                GroupBox AGrup = o.Alan<GroupBox>("groupKasiyerGirisi");
+                ComboBox AListe = (ComboBox)AGrup.GetChildAtPoint(o.Alan<ComboBox>("comboKasiyerID").Location + new System.Drawing.Size(5, 5));
+                AListe.SelectedIndex = 2;
+                o.Alan<TextBox>("editKasiyerSifresi").Text = "9999";
+                o.Yanitla("MessageBoxForm");
+                o.Tikla("BtnKasiyerGirisiClick");
+                Assert.Equal("Kasiyer girişi yapılamadı. 203: Hatalı Şifre ", o.SonMesaj);
+                Assert.NotEqual("02", o.Cihaz.KasiyerId);
+
                 o.Alan<TextBox>("editKasiyerSifresi").Text = "1234";
                 o.Yanitla("MessageBoxForm");
                 o.Tikla("BtnKasiyerGirisiClick");
                 Assert.Equal("Kasiyer giriş işlemi başarılı.", o.SonMesaj);
                 Assert.Equal("02", o.Cihaz.KasiyerId);
                 Assert.Equal("", o.Alan<TextBox>("editKasiyerSifresi").Text);
-
-                o.Alan<ComboBox>("comboKasiyerID").SelectedIndex = 3;
-                o.Alan<TextBox>("editKasiyerSifresi").Text = "9999";
-                o.Yanitla("MessageBoxForm");
-                o.Tikla("BtnKasiyerGirisiClick");
-                Assert.Equal("Kasiyer girişi yapılamadı. 203: Hatalı Şifre ", o.SonMesaj);
-                Assert.Equal("02", o.Cihaz.KasiyerId);
             }
         }
 
