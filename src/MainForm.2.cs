@@ -264,20 +264,22 @@ namespace lanvoLix
 				
 				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_45_ECRSetupReq)
 				{
-					// These bits are only ever OR'd in. Clearing a box does not remove a bit
-					// already set in FecrConfig.
+					// A checked box sets its bit in FecrConfig and a cleared box removes it.
 					if (cbmenuExtDeviceInSet.Checked == true)
 					{
 						FecrConfig = FecrConfig | (UInt64)(0x0002000); /* Bit 13 */
 					}
+					else FecrConfig = FecrConfig & ~(UInt64)(0x0002000);
 					if (cbCanExitFromSaleWithX.Checked == true)
 					{
 						FecrConfig = FecrConfig | (UInt64)(0x0004000); /* Bit 14 */
 					}
+					else FecrConfig = FecrConfig & ~(UInt64)(0x0004000);
 					if (cbCardInfoReqDisable.Checked == true)
 					{
 						FecrConfig = FecrConfig | (UInt64)(0x0001000); /* Bit 12 */
 					}
+					else FecrConfig = FecrConfig & ~(UInt64)(0x0001000);
 					
 					// The config is sent as 16 uppercase hex digits, e.g. bit 13 alone gives
 					// "0000000000002000".
@@ -348,17 +350,19 @@ namespace lanvoLix
 		{
 			try
 			{
-				FBilgiEkrani bf = new FBilgiEkrani();
-				bf.FIslemTipi = 2;
-				// Trim drops the separating space when either part is empty.
-				bf.FAnaFormMesaji = (this.FHataKoduSTR + " " + aMesaj).Trim();
-				bf.OdemeIlkIslemleri();
-				UygulamaGizleGoster(1);
-				
-				if (bf.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
-					return true;
-				else
-					return false;
+				using (FBilgiEkrani bf = new FBilgiEkrani())
+				{
+					bf.FIslemTipi = 2;
+					// Trim drops the separating space when either part is empty.
+					bf.FAnaFormMesaji = (this.FHataKoduSTR + " " + aMesaj).Trim();
+					bf.OdemeIlkIslemleri();
+					UygulamaGizleGoster(1);
+					
+					if (bf.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+						return true;
+					else
+						return false;
+				}
 			}
 			catch (Exception)
 			{
@@ -400,6 +404,7 @@ namespace lanvoLix
 						if (KagitDegistirmeIslemi() == true)
 						{
 							FHataKodu = OKCPingKagitIslemi();
+							FHataKoduSTR = (FHataKodu < 0) ? GetHataDurumu(FHataKodu) : PCPOSOKC.EcrInterface.GetErrorExplain(FHataKodu);
 							if ((FHataKodu == -7) || (FHataKodu == -8))
 							{
 								// The 1.5 s pause and DoEvents run only when the ping still

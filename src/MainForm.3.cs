@@ -70,8 +70,9 @@ namespace lanvoLix
                 string AYedekKlasoru = ExceptionYedekKlasoruOlustur();
                 // There is one file per timestamp value in a per-day folder. If the file already
                 // exists, it is loaded first so new entries are appended rather than overwriting
-                // it.
+                // it; a new file starts from an empty list.
                 string ADosyaAdi = AYedekKlasoru + string.Format("\\{0}.txt", GetZamanDegeriDateTime(DateTime.Now));
+                MStrException.Clear();
                 if (File.Exists(ADosyaAdi))
                     MStrException.LoadFromFile(ADosyaAdi);
                 if (EXMessage.Trim() != "")
@@ -475,30 +476,32 @@ namespace lanvoLix
                             FErpTCVergiNo = "11111111111"; 
                     }
                     //VERGİ NO, FATURA NO BİLGİLERİNİ ÇEK
-                    FaturaBilgileri AFatBilgi = new FaturaBilgileri();
-                    AFatBilgi.edtTCVergiNo.Text = FErpTCVergiNo;
-                    // Combo items are ordered by document type starting at 2, so the index is the
-                    // type minus 2. The reverse mapping below adds 2 back.
-                    AFatBilgi.comboFaturaTipi.SelectedIndex = FErpBelgeTipi - 2;
-                    AFatBilgi.checkIrsaliyeDrm.Checked = false;
-                    AFatBilgi.edtFaturaNo.Text = "FSD";    //E-FATURA VB NUMARALAR OTOMATİK ÜRETİYOR
-                    AFatBilgi.ShowDialog();
-                    string ASonucStr = "";
-                    ASonucStr = AFatBilgi.edtSonuc.Text;
-                    // Any dialog result other than "TAMAM" cancels the whole sale. The caller then
-                    // returns false.
-                    if (ASonucStr == "TAMAM")
+                    using (FaturaBilgileri AFatBilgi = new FaturaBilgileri())
                     {
-                        //FATURA TİPİ TESPİT ET, BELGE TİPİ UYGULA
-                        string AComboStr = AFatBilgi.comboFaturaTipi.Text.Trim();
-                        if (AComboStr != "")
-                            FErpBelgeTipi = AFatBilgi.comboFaturaTipi.Items.IndexOf(AComboStr) + 2;
-                        // vergi nosu / fatura no 
-                        FErpTCVergiNo = AFatBilgi.edtTCVergiNo.Text.ToString();
-                        FFaturaEvrakNo = AFatBilgi.edtFaturaNo.Text.ToString();
-                        FIrsaliyeDurumu = AFatBilgi.checkIrsaliyeDrm.Checked ? 1 : 0;
+                        AFatBilgi.edtTCVergiNo.Text = FErpTCVergiNo;
+                        // Combo items are ordered by document type starting at 2, so the index is the
+                        // type minus 2. The reverse mapping below adds 2 back.
+                        AFatBilgi.comboFaturaTipi.SelectedIndex = FErpBelgeTipi - 2;
+                        AFatBilgi.checkIrsaliyeDrm.Checked = false;
+                        AFatBilgi.edtFaturaNo.Text = "FSD";    //E-FATURA VB NUMARALAR OTOMATİK ÜRETİYOR
+                        AFatBilgi.ShowDialog();
+                        string ASonucStr = "";
+                        ASonucStr = AFatBilgi.edtSonuc.Text;
+                        // Any dialog result other than "TAMAM" cancels the whole sale. The caller then
+                        // returns false.
+                        if (ASonucStr == "TAMAM")
+                        {
+                            //FATURA TİPİ TESPİT ET, BELGE TİPİ UYGULA
+                            string AComboStr = AFatBilgi.comboFaturaTipi.Text.Trim();
+                            if (AComboStr != "")
+                                FErpBelgeTipi = AFatBilgi.comboFaturaTipi.Items.IndexOf(AComboStr) + 2;
+                            // vergi nosu / fatura no 
+                            FErpTCVergiNo = AFatBilgi.edtTCVergiNo.Text.ToString();
+                            FFaturaEvrakNo = AFatBilgi.edtFaturaNo.Text.ToString();
+                            FIrsaliyeDurumu = AFatBilgi.checkIrsaliyeDrm.Checked ? 1 : 0;
+                        }
+                        else return false;
                     }
-                    else return false;
                 }
                 return true;
             }
@@ -609,13 +612,14 @@ namespace lanvoLix
                                 if (AErpIslemKodu == 4) //Kredi Kartı/POS
                                     FErpPosTanimi = "";
                                 // A type 6 payment with neither a bank code nor a POS name goes
-                                // straight to register code 2 without a mapping lookup.
+                                // straight to register code 2 without a mapping lookup. A row that
+                                // maps to no payment stops the load with the mapping's error.
                                 if (AErpIslemKodu == 6 && //Diğer odeme turleri
                                     FErpBlBankaKodu == 0 &&
                                     FErpPosTanimi == "")
                                     FOKCOdemeKodu = 2;
-                                else
-                                    GetEslestirmeOdemeKodu(AErpIslemKodu, FErpBlBankaKodu, FErpPosTanimi);
+                                else if (!GetEslestirmeOdemeKodu(AErpIslemKodu, FErpBlBankaKodu, FErpPosTanimi))
+                                    return false;
                             }
                             AKapaliFaturaHareketSay++;
                             // Payment rows are counted only when the meal card option is on, so
@@ -793,6 +797,7 @@ namespace lanvoLix
                     if (hariciSonucTipi == 3)
                         SonucMesajAyarla(true, true, "HATA=ODEME=Fiş kullanıcı tarafından iptal edildi.");
 		    	}
+                AFCihazOdemesi.Dispose();
 			}
 			finally
             { 

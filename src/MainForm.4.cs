@@ -96,14 +96,15 @@ namespace lanvoLix
                             else
                                 GetEslestirmeOdemeKodu(FISLEMTURU, FErpBlBankaKodu, FErpPosTanimi);
                         }
-                        // When no payment matches, the document is cancelled. The loop still goes
-                        // on to the next record.
+                        // When no payment matches, the document is cancelled and no later record
+                        // is sent.
                         if (FOKCOdemeKodu != -1)
                             OKCOdemeEkle(FOKCOdemeKodu, false);
                         else
                         {
                             SonucMesajAyarla(true, true, "HATA=ODEMEKODU=Cihaz Ödeme kodu geçersiz. Ödeme eşleştirmesi yapılamadı.");
                             BelgeFisFaturaIptal(false, false);
+                            return false;
                         }
                         
                     }
@@ -309,7 +310,7 @@ namespace lanvoLix
                 foreach (XmlNode xnlFaturaHareket in xnl)
                 {
                     /* EkleSales */
-                    FErpKisimKodu = -1; FOKCBarkodu = "";
+                    FErpKisimKodu = -1; FOKCBarkodu = ""; FOKCBirimKodu = 1;
                     FErpSatirTutari = 0;
                     FOKCUrunAdi = xnlFaturaHareket["STOK_ADI"].InnerText.Trim().ToString();
                     FOKCBLStokKodu = StrToInt64Def(xnlFaturaHareket["BLSTKODU"].InnerText.Trim().ToString(), 0);
@@ -320,8 +321,8 @@ namespace lanvoLix
                     if (xnlFaturaHareket["NOEND_YZK_SATIRTUTARI"] != null) FErpSatirTutari = StrToDecimalDef(xnlFaturaHareket["NOEND_YZK_SATIRTUTARI"].InnerText.Trim().ToString(), 0);
                     if (xnlFaturaHareket["NOEND_YZK_DEPARTMAN"] != null) FErpKisimKodu = StrToIntDef(xnlFaturaHareket["NOEND_YZK_DEPARTMAN"].InnerText.Trim().ToString(), 0);
                     if (xnlFaturaHareket["BARKODU"] != null) FOKCBarkodu = xnlFaturaHareket["BARKODU"].InnerText.Trim().Trim().ToString();
-                    // A barcode whose first character is "2" sends unit code 2. Otherwise the unit
-                    // code set at the start of the method is used.
+                    // A barcode whose first character is "2" sends unit code 2. Otherwise the line
+                    // keeps unit code 1.
                     if (FOKCBarkodu != "" && FOKCBarkodu.Substring(0, 1) == "2") FOKCBirimKodu = 2;
                     
                     // Price and discount are passed with factor 100 and quantity with factor 1000.
@@ -336,13 +337,13 @@ namespace lanvoLix
                     if (FErpSatirTutari > 0)
                         FOKCUrunTutari = OKCTutarAyarla(FErpSatirTutari + IndirimTutari, 100);
                     else
-                        FOKCUrunTutari = OKCTutarAyarla(Math.Round(FOKCBirimTutari, 2), 100);
+                        FOKCUrunTutari = OKCTutarAyarla(Math.Round(FOKCBirimTutari, 2, MidpointRounding.AwayFromZero), 100);
                     // The ERP total adds each line after its discount. Without a line total, 2 x
                     // 10.005 = 20.01 with a 1.00 discount adds 19.01.
                     if (FErpSatirTutari > 0)
                         FErpToplamHAREKET = FErpToplamHAREKET + FErpSatirTutari;
                     else
-                        FErpToplamHAREKET = FErpToplamHAREKET + (Math.Round((MiktarKac * FiyatKac), 2) - IndirimTutari);
+                        FErpToplamHAREKET = FErpToplamHAREKET + (Math.Round((MiktarKac * FiyatKac), 2, MidpointRounding.AwayFromZero) - IndirimTutari);
 
                     FOKCPluKisimNo = FErpKisimKodu;
                     // ERP departments start at 1 and the device's start at 0, so positive codes

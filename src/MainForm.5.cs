@@ -81,6 +81,7 @@ namespace lanvoLix
                                         return;
                                     }
                                     SonucMesajAyarla(true, true, String.Format("HATA=Belge Başlatma={0} başlatılamadı. {1}: {2}", GetBelgeTipiAdi(FErpBelgeTipi), FHataKodu.ToString(), FHataKoduSTR));
+                                    return;
                                 }
                                 SonucMesajAyarla(true, true, String.Format("TAMAM=Belge Başlatma={0} daha önceden başlatılmış.", GetBelgeTipiAdi(FErpBelgeTipi)) );
                             } else if (FKontrol && FIslemKodu == "BELGEIPTAL") //Belge iptal
@@ -95,6 +96,7 @@ namespace lanvoLix
                                         return;
                                     }
                                     SonucMesajAyarla(true, true, String.Format("HATA=Belge İptal={0} iptal edilemedi. {1}: {2}", GetBelgeTipiAdi(FErpBelgeTipi), FHataKodu.ToString(), FHataKoduSTR));
+                                    return;
                                 }
                                 SonucMesajAyarla(true, true, String.Format("TAMAM=Belge İptal={0}, iptal edilecek belge yok.", GetBelgeTipiAdi(FErpBelgeTipi)));
                             }

@@ -521,8 +521,11 @@ namespace lanvoLix
 					return;
 				}
 				
-				if(!RaporIslemiAyarlari())
+				if(!RaporIslemiAyarlari()) {
 					MessageBox.Show(String.Format("{0} Raporu isteği başarısız. {1}: {2}", FRaporKoduSTR, FHataKodu, FHataKoduSTR));
+					
+					return;
+				}
 
 				var vErrFlag = false;
 				String vErrMsg  = "";

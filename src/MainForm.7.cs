@@ -121,13 +121,14 @@ namespace lanvoLix
                 }
                 OKCBilgiPars(TranPrms);
                 // Only a pairing request changes the pairing flag and the status label; other tags
-                // leave both as they were.
+                // leave both as they were. This runs on a worker task, so the label is set on the
+                // form's own thread.
                 if (FHataKodu == 0)
                 {
                     if (TranPrms.ReqTag == Tags.tag_03_ECRConnectionReq)
                     {
                         this.FEslestirmeDrm = true;
-                        this.StatusLabel0.Text = "Bağlı";
+                        this.Invoke(new MethodInvoker(delegate { this.StatusLabel0.Text = "Bağlı"; }));
                         this.KisaMesajAyarla(true, String.Format("{0} : {1}.", this.FHataKodu, this.FHataKoduSTR));
                     }
                 }
@@ -138,7 +139,7 @@ namespace lanvoLix
                     if (TranPrms.ReqTag == Tags.tag_03_ECRConnectionReq)
                     {
                         this.FEslestirmeDrm = false;
-                        this.StatusLabel0.Text = "Kapalı";
+                        this.Invoke(new MethodInvoker(delegate { this.StatusLabel0.Text = "Kapalı"; }));
                         SonucMesajAyarla(true, true, "HATA=" + FHataKodu + "=ÖKC bağlantısı yok. " + FHataKodu + ": " + FHataKoduSTR);
                         IslemSonrasiTemizlik();
                     }

@@ -668,6 +668,7 @@ namespace lanvoLix
 
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 
@@ -970,7 +971,9 @@ namespace lanvoLix
                 catch (Exception e)
                 {
                     // A library exception is written to the result as code -30 with the stack
-                    // trace added; this path never sets FIslemMsjBitir.
+                    // trace added, and the waiting message and the busy flag are released.
+                    FIslemMsjBitir = true;
+                    FGenelIslemVar = false;
                     SonucMesajAyarla(false,true, "HATA=-30=Kütüphane hatası-" + e.StackTrace);
                 }
             });

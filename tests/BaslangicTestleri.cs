@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -52,9 +53,13 @@ namespace lanvoLix.Tests
                 Assert.Equal("Kapalı", o.Alan<ToolStripStatusLabel>("StatusLabel0").Text);
                 Assert.Contains("YENİDEN BAŞLATILIYOR", o.Cihaz.Kagit);
 
+                // The pairing runs on a worker task; the label changes on the window's thread.
+                int AEtiketinIsParcacigi = 0;
+                o.Alan<ToolStripStatusLabel>("StatusLabel0").TextChanged += (s, e) => AEtiketinIsParcacigi = Thread.CurrentThread.ManagedThreadId;
                 o.Tikla("BtnCihazBaglantiYapClick");
-                OkcOrtami.Bekle(() => o.Alan<bool>("FEslestirmeDrm"));
+                OkcOrtami.Bekle(() => o.Alan<bool>("FEslestirmeDrm") && !o.Alan<bool>("FGenelIslemVar"));
                 Assert.Equal("Bağlı", o.Alan<ToolStripStatusLabel>("StatusLabel0").Text);
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, AEtiketinIsParcacigi);
             }
         }
 

@@ -12,9 +12,13 @@ namespace lanvoLix.Tests
         {
             using (OkcOrtami o = new OkcOrtami())
             {
+                // A weighed item's barcode starts with 2; the next line is counted again.
+                string ATartili = Veri.Kalem("Su", "5,00", "3", "0", "1").Replace("<BLSTKODU>", "<BARKODU>2000001000007</BARKODU><BLSTKODU>");
                 string ASonuc = o.Komut("SATISGONDER", Veri.Fatura("25,50",
-                    Veri.Kalem("Su", "5,00", "3", "0", "1") + Veri.Kalem("simit", "6,00", "2", "1,50", "2"), Veri.Odeme(1, "25,50")));
+                    ATartili + Veri.Kalem("simit", "6,00", "2", "1,50", "2"), Veri.Odeme(1, "25,50")));
                 Assert.Equal("TAMAM=TAMAM=Fiş işlemi tamamlandı. 0: Başarılı", ASonuc);
+                Assert.Contains("3 KG X 5.00", o.Cihaz.Kagit);
+                Assert.Contains("2 ADET X 6.00", o.Cihaz.Kagit);
                 Assert.Contains("SİMİT", o.Cihaz.Kagit);
                 Assert.Contains("-1.50", o.Cihaz.Kagit);
                 Assert.Contains("Bizi tercih ettiğiniz için teşekkürler", o.Cihaz.Kagit);
@@ -63,6 +67,11 @@ namespace lanvoLix.Tests
                 Assert.StartsWith("TAMAM=TAMAM=Yemek Kartı işlemi tamamlandı.", ASonuc);
                 Assert.Contains("YEMEK KARTI FİŞİ", o.Cihaz.Kagit);
                 Assert.Equal(4000, o.Cihaz.Gun.Odeme[5]);
+
+                // A payment that the mapping does not know stops the sale before a document opens.
+                Assert.Equal("HATA=ODEMEKODU=Cihaz Ödeme kodu geçersiz. Ödeme eşleştirmesi yapılamadı.",
+                    o.Komut("SATISGONDER", Veri.Fatura("40,00", Veri.Kalem("Menü", "40,00", "1", "0", "2"), Veri.Odeme(7, "40,00"))));
+                Assert.Equal(1, o.Cihaz.FisNo);
             }
         }
 
@@ -118,6 +127,12 @@ namespace lanvoLix.Tests
                 Assert.Equal("TAMAM=Belge İptal=0: Fiş işlemi iptali başarılı.", o.Komut("BELGEIPTAL"));
                 Assert.Equal(1, o.Cihaz.TranStatus);
                 Assert.Equal("TAMAM=Belge İptal=Fiş işlemi, iptal edilecek belge yok.", o.Komut("BELGEIPTAL"));
+
+                // The device refuses the start, then the void: each refusal is the result.
+                o.Cihaz.TranStatus = 2;
+                Assert.StartsWith("HATA=Belge Başlatma=Fiş işlemi başlatılamadı. 220", o.Komut("BELGEBASLAT"));
+                o.Cihaz.TranStatus = 3;
+                Assert.StartsWith("HATA=Belge İptal=Fiş işlemi iptal edilemedi. 201", o.Komut("BELGEIPTAL"));
             }
         }
 

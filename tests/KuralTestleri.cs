@@ -104,6 +104,14 @@ namespace lanvoLix.Tests
             {
                 Assert.Equal("HATA=Kasiyer=Kasiyer girişi yapılamadı. Lütfen cihazdan giriş yapınız. 203: Hatalı Şifre", o.Komut("BELGEBASLAT"));
                 Assert.Equal(0, o.Cihaz.FisNo);
+
+                // The report's own login fails too: the report is not asked for.
+                System.Windows.Forms.Timer ASonraki = null;
+                o.Alan<RadioButton>("radioXRaporu").Checked = true;
+                o.Yanitla("MessageBoxForm", f => { o.Kapat(f); ASonraki = o.Yanitla("MessageBoxForm"); });
+                o.Tikla("BtnRaporAlClick");
+                ASonraki.Stop();
+                Assert.EndsWith("Raporu isteği başarısız. 203: Hatalı Şifre", o.SonMesaj);
             }
         }
 

@@ -107,9 +107,10 @@ namespace lanvoLix.Tests
 
         /// <summary>
         /// Answers the next open form that AFormAdi names (a message box: "MessageBoxForm", whose
-        /// text lands in SonMesaj) with AYanit, from a timer that runs inside its modal loop.
+        /// text lands in SonMesaj) with AYanit, from a timer that runs inside its modal loop; the
+        /// timer is returned so that a form that may not come can stop being waited for.
         /// </summary>
-        public void Yanitla(string AFormAdi, Action<Form> AYanit = null)
+        public System.Windows.Forms.Timer Yanitla(string AFormAdi, Action<Form> AYanit = null)
         {
             System.Windows.Forms.Timer ATimer = new System.Windows.Forms.Timer { Interval = 100 };
             ATimer.Tick += (s, e) =>
@@ -118,14 +119,18 @@ namespace lanvoLix.Tests
                 if (AAcik == null) return;
                 ATimer.Stop();
                 if (AYanit != null) AYanit(AAcik);
-                else
-                {
-                    FieldInfo AMetin = AAcik.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    SonMesaj = AMetin != null ? (string)AMetin.GetValue(AAcik) : AAcik.Text;
-                    AAcik.Close();
-                }
+                else Kapat(AAcik);
             };
             ATimer.Start();
+            return ATimer;
+        }
+
+        /// <summary>Closes a message box, its text landing in SonMesaj.</summary>
+        public void Kapat(Form AAcik)
+        {
+            FieldInfo AMetin = AAcik.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            SonMesaj = AMetin != null ? (string)AMetin.GetValue(AAcik) : AAcik.Text;
+            AAcik.Close();
         }
 
         public static void Bas(Form AForm, string ADugme)

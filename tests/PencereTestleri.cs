@@ -55,6 +55,11 @@ namespace lanvoLix.Tests
                 o.Tikla("BtnAlarlariUygulaClick");
                 Assert.Equal("Cihaz ayarları uygulandı.", o.SonMesaj);
                 Assert.Equal("0000000000003000", o.Cihaz.EcrConfig);
+
+                o.Alan<CheckBox>("cbmenuExtDeviceInSet").Checked = false;
+                o.Yanitla("MessageBoxForm");
+                o.Tikla("BtnAlarlariUygulaClick");
+                Assert.Equal("0000000000001000", o.Cihaz.EcrConfig);
             }
         }
 

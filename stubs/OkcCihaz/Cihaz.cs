@@ -350,7 +350,10 @@ namespace OkcCihaz
             return KalemEkle(AIstek.ProcessType, Sayi(AIstek.DepartmentId), Sayi(AIstek.Amount), AIstek.ItemName);
         }
 
-        /// <summary>The first BatchItemCnt rows; an item's amount is UnitPrice x Quantity / 1000.</summary>
+        /// <summary>
+        /// The first BatchItemCnt rows; an item's amount is UnitPrice x Quantity / 1000, and a
+        /// line with its quantity and unit (UnitCode 2 KG, else ADET) is printed before it.
+        /// </summary>
         private int CokluSatis(Members AIstek)
         {
             if (AcikBelge == null || TranStatus != 3 || AcikBelge.TahsilatTutari >= 0) return 201;
@@ -359,6 +362,8 @@ namespace OkcCihaz
             for (int i = 0; i < ASay; i++)
             {
                 BatchTranItem AKalem = AIstek.BatchTranItems[i];
+                if (AKalem.ProcessType == "A1")
+                    Yaz("{0:0.###} {1} X {2}", Sayi(AKalem.Quantity) / 1000m, AKalem.UnitCode == "2" ? "KG" : "ADET", TL(Sayi(AKalem.UnitPrice)));
                 long ATutar = AKalem.ProcessType == "A1"
                     ? (long)Math.Round(Sayi(AKalem.UnitPrice) * Sayi(AKalem.Quantity) / 1000m, MidpointRounding.AwayFromZero)
                     : Sayi(AKalem.Amount);
