@@ -12,7 +12,7 @@ namespace lanvoLix.Tests
         {
             using (OkcOrtami o = new OkcOrtami())
             {
-                // A weighed item's barcode starts with 2; the next line is counted again.
+                // A weighed item's barcode starts with 2; the next line is sold by the piece again.
                 string ATartili = Veri.Kalem("Su", "5,00", "3", "0", "1").Replace("<BLSTKODU>", "<BARKODU>2000001000007</BARKODU><BLSTKODU>");
                 string ASonuc = o.Komut("SATISGONDER", Veri.Fatura("25,50",
                     ATartili + Veri.Kalem("simit", "6,00", "2", "1,50", "2"), Veri.Odeme(1, "25,50")));
