@@ -298,11 +298,11 @@ namespace lanvoLix
 				} else if (TranPrms.ReqTag == Tags.tag_61_ECRGetMenuReq) {
 					MStrKisimListesi.Clear();
 					
-					String vSTR3 = "";
+					String vSatir = "";
 					// The department report is always read as exactly eight entries, so DepList
 					// must hold at least eight.
 					for (var i = 0; i < 8; i++) {
-						vSTR3 = String.Format("{0};{1};{2};{3};{4};{5};{6}",
+						vSatir = String.Format("{0};{1};{2};{3};{4};{5};{6}",
 						                      StrToIntDef(TranPrms.rspMem.DepList[i].Idx, 0)
 						                      ,StrToIntDef(TranPrms.rspMem.DepList[i].TaxGroupId, 0) + 1
 						                      ,TranPrms.rspMem.DepList[i].Name
@@ -314,27 +314,27 @@ namespace lanvoLix
 						
 						// NUL padding from fixed-width device fields is stripped so the saved
 						// lines hold only visible text.
-						vSTR3 = vSTR3.Replace("\0","");
+						vSatir = vSatir.Replace("\0","");
 
-						MStrKisimListesi.Add(vSTR3);
+						MStrKisimListesi.Add(vSatir);
 					}
 					
 					MStrKisimListesi.SaveToFile(prjDosyaYollari.dosyaKisimListesi);
 				} else if (TranPrms.ReqTag == Tags.tag_59_ECRbankaTanimRequest) {
 					MStrBankaListesi.Clear();
 					
-					String vSTR3 = "";
+					String vSatir = "";
 					// Unlike the department report, the bank list follows the reply's own count.
 					for (var i = 0; i < TranPrms.rspMem.BankListCnt; i++) {
-						vSTR3 = String.Format("{0};{1};{2}",
+						vSatir = String.Format("{0};{1};{2}",
 						                      TranPrms.rspMem.BankList[i].AcquirerId
 						                      ,TranPrms.rspMem.BankList[i].BankStat
 						                      ,TranPrms.rspMem.BankList[i].BankVersion
 						                     );
 						
-						vSTR3 = vSTR3.Replace("\0","");
+						vSatir = vSatir.Replace("\0","");
 						
-						MStrBankaListesi.Add(vSTR3);
+						MStrBankaListesi.Add(vSatir);
 					}
 					
 					MStrBankaListesi.SaveToFile(prjDosyaYollari.dosyaBankaListesi);
@@ -438,7 +438,7 @@ namespace lanvoLix
 			
 			
 			// The parameter group is shown only for the two fiscal Z report options.
-			groupParaMetreler.Visible = radioZMaliZNo.Checked || radioZMaliTarih.Checked;
+			groupParametreler.Visible = radioZMaliZNo.Checked || radioZMaliTarih.Checked;
 		}
 		
 		void RadioZRaporuCheckedChanged(object sender, EventArgs e)
@@ -490,19 +490,19 @@ namespace lanvoLix
 			// Returns the time as HHmm with the seconds fixed to "00". For example, 14:37:52 gives
 			// "143700".
 			String vSTR = dtp.Value.ToString("yyyyMMddHHmmss");
-			return vSTR.ToString().Substring(8, 2) + vSTR.ToString().Substring(10, 2) + "00";
+			return vSTR.Substring(8, 2) + vSTR.Substring(10, 2) + "00";
 		}
 		
-		private string DateTimePickerDateString2(DateTime dtp)
+		private string DateTimeDateString(DateTime ATarih)
 		{
-			String vSTR = dtp.ToString("yyyyMMdd");
+			String vSTR = ATarih.ToString("yyyyMMdd");
 			return vSTR.Substring(2, 2) + vSTR.Substring(4, 2) + vSTR.Substring(6, 2);
 		}
 		
-		private string DateTimePickerTimeString2(DateTime dtp)
+		private string DateTimeTimeString(DateTime ATarih)
 		{
-			String vSTR = dtp.ToString("yyyyMMddHHmmss");
-			return vSTR.ToString().Substring(8, 2) + vSTR.ToString().Substring(10, 2) + "00";
+			String vSTR = ATarih.ToString("yyyyMMddHHmmss");
+			return vSTR.Substring(8, 2) + vSTR.Substring(10, 2) + "00";
 		}
 		
 		void BtnRaporAlClick(object sender, EventArgs e)
@@ -647,8 +647,8 @@ namespace lanvoLix
 		{
 			// The settings are read again, so a changed connection is picked up as at start.
 			if (!FSatisIslemVar && !FGenelIslemVar) {
-				if (AyarlarDoyasiYukle()) {
-					BaglantiYoluAcamaIslemleri(true);
+				if (AyarlarDosyasiYukle()) {
+					BaglantiYoluAcmaIslemleri(true);
 					if (FBaglantiDrm) CihazEslestirmeAyarla();
 				}
 			} else
@@ -687,7 +687,7 @@ namespace lanvoLix
 				CihazMesgulMesaji();
 		}
 		
-		void BtnAlarlariUygulaClick(object sender, EventArgs e)
+		void BtnAyarlariUygulaClick(object sender, EventArgs e)
 		{
 			if (!FSatisIslemVar && !FGenelIslemVar && FEslestirmeDrm) {
 				try {
@@ -701,7 +701,7 @@ namespace lanvoLix
 				}
 				catch (Exception ex) {
 					exMessageDurumAyarla(ex.Message);
-					ExceptionLogKaydiAyarla("BtnAlarlariUygulaClick", ex.Message, ex.StackTrace);
+					ExceptionLogKaydiAyarla("BtnAyarlariUygulaClick", ex.Message, ex.StackTrace);
 					FGenelIslemVar = false;
 				}
 			} else

@@ -47,7 +47,7 @@ namespace lanvoLix
         #region Thread
 
         //Thread islemi yapilirken
-        private void TextboxLogApendTextBeginInvoke(string AMesaj)
+        private void TextboxLogAppendTextBeginInvoke(string AMesaj)
         {
             // Log text may come from a worker thread, so the append is queued onto the control's
             // own thread; BeginInvoke returns without waiting for it.
@@ -163,7 +163,7 @@ namespace lanvoLix
     {
         /// <summary>
         /// Runs the action on the control's own thread: queued through BeginInvoke when the caller
-        /// is another thread, as TextboxLogApendTextBeginInvoke does, else at once.
+        /// is another thread, as TextboxLogAppendTextBeginInvoke does, else at once.
         /// </summary>
         public static void UIThread(this Control AControl, MethodInvoker AIslem)
         {

@@ -92,7 +92,7 @@ namespace lanvoLix
             }
         }
 
-		public bool AyarlarDoyasiYukle()
+		public bool AyarlarDosyasiYukle()
 		{
 			try
 			{
@@ -203,8 +203,8 @@ namespace lanvoLix
 					}
 					// The connection text defaults to the COM port form and is replaced by IP:port
 					// only for type 1.
-					FBaglatiTipiSTR = string.Format("{0}:{1}", FComPort, FBaudRate.ToString());
-					if (FBaglantiTipi == 1) FBaglatiTipiSTR   = string.Format("{0}:{1}", FIPNo, FPortNo.ToString());
+					FBaglantiTipiSTR = string.Format("{0}:{1}", FComPort, FBaudRate.ToString());
+					if (FBaglantiTipi == 1) FBaglantiTipiSTR   = string.Format("{0}:{1}", FIPNo, FPortNo.ToString());
 					return true; 
 				}
 				else
@@ -305,7 +305,7 @@ namespace lanvoLix
 			FBelgeDrmKoduSTR            = "";
 
 			FexMessageSTR               = "";
-			FKisamaMesaj                = "";
+			FKisaMesaj                  = "";
 
             FErpToplamFIS               = 0;
 			FErpToplamODENECEK          = 0;
@@ -353,7 +353,7 @@ namespace lanvoLix
             hariciOdemeDiger         = 0;
 		}
 
-		public bool IslemKoduDoyasiYukle()
+		public bool IslemKoduDosyasiYukle()
 		{
 			try
 			{
@@ -485,11 +485,9 @@ namespace lanvoLix
                         AFatBilgi.checkIrsaliyeDrm.Checked = false;
                         AFatBilgi.edtFaturaNo.Text = "FSD";    //E-FATURA VB NUMARALAR OTOMATİK ÜRETİYOR
                         AFatBilgi.ShowDialog();
-                        string ASonucStr = "";
-                        ASonucStr = AFatBilgi.edtSonuc.Text;
                         // Any dialog result other than "TAMAM" cancels the whole sale. The caller then
                         // returns false.
-                        if (ASonucStr == "TAMAM")
+                        if (AFatBilgi.edtSonuc.Text == "TAMAM")
                         {
                             //FATURA TİPİ TESPİT ET, BELGE TİPİ UYGULA
                             string AComboStr = AFatBilgi.comboFaturaTipi.Text.Trim();
@@ -544,7 +542,7 @@ namespace lanvoLix
 					             string.Format("\\{0}.xml",GetZamanDegeriDateTime(DateTime.Now)));
                     int AEFaturaDrm            = 0;
                     int AKapaliFaturaHareketSay = 0;
-                    bool ABirInciKsonu         = false;
+                    bool AYemekKartiOdemesi    = false;
 					foreach(XmlNode  XMLROOT in XMLROOTList)
 					{
 						if (XMLROOT["NOEND_YZK_TOPLAM_FIS"] != null)
@@ -583,8 +581,8 @@ namespace lanvoLix
                             return false;
                         }
                         int AErpIslemKodu = 0;
-                        XmlNodeList XMLROORLYMList = XMLERPFatura.SelectNodes("/WFT/KAPALIFATURA/HAREKET");
-                        foreach (XmlNode XMLROORLYM in XMLROORLYMList)
+                        XmlNodeList XMLODEMEList = XMLERPFatura.SelectNodes("/WFT/KAPALIFATURA/HAREKET");
+                        foreach (XmlNode XMLODEME in XMLODEMEList)
                         {
                             FErpBlBankaKodu = 0;
                             FErpPosTanimi = "";
@@ -592,14 +590,14 @@ namespace lanvoLix
                             // previous row cannot carry over when a field is missing.
                             FOKCOdemeKodu = 0;          //OKC_ODEMETIPLERI 0-20
                             FOKCOdenecekTutar = 0;
-                            if (XMLROORLYM["ISLEM_TURU"] != null)
-                                AErpIslemKodu = StrToIntDef(XMLROORLYM["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
-                            if (XMLROORLYM["BLBNHSKODU"] != null)
-                                FErpBlBankaKodu = StrToInt64Def(XMLROORLYM["BLBNHSKODU"].InnerText.Trim().ToString(), 0);
-                            if (XMLROORLYM["POS_DETAY"] != null)
-                                FErpPosTanimi = XMLROORLYM["POS_DETAY"].InnerText.Trim().ToString();
-                            if (XMLROORLYM["KPB_ATUT"] != null)
-                                FOKCOdenecekTutar = StrToDecimalDef(XMLROORLYM["KPB_ATUT"].InnerText.Trim().ToString(), 0);
+                            if (XMLODEME["ISLEM_TURU"] != null)
+                                AErpIslemKodu = StrToIntDef(XMLODEME["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
+                            if (XMLODEME["BLBNHSKODU"] != null)
+                                FErpBlBankaKodu = StrToInt64Def(XMLODEME["BLBNHSKODU"].InnerText.Trim().ToString(), 0);
+                            if (XMLODEME["POS_DETAY"] != null)
+                                FErpPosTanimi = XMLODEME["POS_DETAY"].InnerText.Trim().ToString();
+                            if (XMLODEME["KPB_ATUT"] != null)
+                                FOKCOdenecekTutar = StrToDecimalDef(XMLODEME["KPB_ATUT"].InnerText.Trim().ToString(), 0);
                             // This default of 1 replaces the 0 above. An advance payment (type 3)
                             // keeps it and prints like a normal receipt.
                             FOKCOdemeKodu = 1;
@@ -624,13 +622,13 @@ namespace lanvoLix
                             AKapaliFaturaHareketSay++;
                             // Payment rows are counted only when the meal card option is on, so
                             // without it the document type can never become 5.
-                            if (!ABirInciKsonu && FOKCOdemeKodu == 5)
-                                ABirInciKsonu = true;
+                            if (!AYemekKartiOdemesi && FOKCOdemeKodu == 5)
+                                AYemekKartiOdemesi = true;
                         }
                     } 
 					// The document becomes a meal card document only when the sale has exactly one
 					// payment row and that row maps to register code 5.
-					if (ABirInciKsonu &&
+					if (AYemekKartiOdemesi &&
 						AKapaliFaturaHareketSay == 1)
 						FErpBelgeTipi = 5;// Yemek Kartı
 					return true;
@@ -708,7 +706,6 @@ namespace lanvoLix
 				int ATmpIslemKodu = -1;
                 long ATmpBankaKodu = 0;
                 string ATmpPosAdi = "";
-                int AIslemKodu = AErpIslemKodu;
                 long ABlBankaKodu = AErpBlBankaKodu;
                 string APosInfo = APosTanimi;
                 string AESDrm = "";
@@ -733,7 +730,7 @@ namespace lanvoLix
 								// For "ODEME" rows and card payments, the bank code and POS name
 								// are cleared so that only the operation type has to match. Once
 								// cleared, they stay cleared for all later rows in this call.
-								if (AESDrm == "ODEME" && AIslemKodu == 4)
+								if (AESDrm == "ODEME" && AErpIslemKodu == 4)
 								{
 									ABlBankaKodu = 0;
 									APosInfo = "";
@@ -742,7 +739,7 @@ namespace lanvoLix
 								// ERP operation type, [3] register payment code, [4] bank code,
 								// [6] POS name, [7] instalment count. The first row matching all
 								// three keys is used.
-								if (ATmpIslemKodu == AIslemKodu &&
+								if (ATmpIslemKodu == AErpIslemKodu &&
 									ATmpBankaKodu == ABlBankaKodu &&
 								    ATmpPosAdi == APosInfo.Trim())
 								{

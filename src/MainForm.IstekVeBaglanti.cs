@@ -10,11 +10,6 @@ namespace lanvoLix
 	{
 		public bool OKCSendCmd2ECRCalistirNormal(TranParams TranPrms)
 		{
-			Int64 DecimalValue;
-			decimal mstarttutar;
-			byte[] b2;
-			byte[] b3;
-			Task mtask;
 			try
 			{
 				FIslemMsjBitir = false;
@@ -59,7 +54,7 @@ namespace lanvoLix
 						{
 							//eArsiv
 							TranPrms.reqMem.DocumentType = "0F";
-							TranPrms.reqMem.TranTime = DateTimePickerTimeString2(FtahsilBelgeTarihi);
+							TranPrms.reqMem.TranTime = DateTimeTimeString(FtahsilBelgeTarihi);
 						}
 						else if (FTahsilatKodu == 2)
 						{
@@ -72,7 +67,7 @@ namespace lanvoLix
 						// Amounts are sent as 12 zero-padded digits, so a scaled value of 1250
 						// becomes "000000001250".
 						TranPrms.reqMem.Amount = OKCTutarAyarla(FtahsilTutari,100).ToString().PadLeft(12,'0');
-						TranPrms.reqMem.TranDate = DateTimePickerDateString2(FtahsilBelgeTarihi);
+						TranPrms.reqMem.TranDate = DateTimeDateString(FtahsilBelgeTarihi);
 						TranPrms.reqMem.BillSerialNo = FtahsilBelgeNo;
 						// Only an 11-character value goes out as Tckn and only a 10-character
 						// value as Vkn. Any other length sends neither field.
@@ -144,8 +139,6 @@ namespace lanvoLix
 				{
 					if (FOdemeIslemTipi == "")
 					{
-						DecimalValue = 0;
-						
 						TranPrms.reqMem.PaymentType = FOKCOdemeKodu.ToString().PadLeft(2,'0');
 						
 						// Installment sales send process type "02". A single payment sends null,
@@ -157,8 +150,7 @@ namespace lanvoLix
 						
 						TranPrms.reqMem.CurrIndex = "00";
 						
-						DecimalValue = OKCTutarAyarla(FOKCOdenecekTutar + FOKCOdemeFarki,100);
-						TranPrms.reqMem.Amount = DecimalValue.ToString().PadLeft(12,'0');
+						TranPrms.reqMem.Amount = OKCTutarAyarla(FOKCOdenecekTutar + FOKCOdemeFarki,100).ToString().PadLeft(12,'0');
 						
 						if (FErpTaksitSayisi > 1)
 							TranPrms.reqMem.InstallmentCnt = FErpTaksitSayisi.ToString().PadLeft(2,'0');
@@ -173,8 +165,7 @@ namespace lanvoLix
 						
 						// Process types "30" and "50" send an amount of zero. Only "30" carries
 						// the batch and STAN numbers; both carry the acquirer ID.
-						mstarttutar = 0.00m;
-						TranPrms.reqMem.Amount = OKCTutarAyarla(mstarttutar,100).ToString().PadLeft(12,'0');
+						TranPrms.reqMem.Amount = OKCTutarAyarla(0.00m,100).ToString().PadLeft(12,'0');
 						if (FOdemeIslemTipi == "30")
 						{
 							TranPrms.reqMem.BatchNum = FBatchNo.PadLeft(6,'0');
@@ -191,8 +182,8 @@ namespace lanvoLix
 					// message gives the length "0c". ISO-8859-9 is single-byte, so the character
 					// count matches the byte count.
 					TranPrms.reqMem.FreeText = FErpFisSonuFormati.ToString().PadLeft(2,'0') + FErpFisSonuDuzeni.ToString().PadLeft(2,'0') + String.Format ("{0:x2}", FErpFisSonuMesaji.Length); // Length Bytes hex [1..40]
-					b2 = PCPOSOKC.Utils.GetByteArrayISO_8859_9(FErpFisSonuMesaji);
-					TranPrms.reqMem.FreeText = TranPrms.reqMem.FreeText + PCPOSOKC.Utils.ByteArrayToHexString(b2,b2.Length);
+					byte[] bufFisSonuMesaji = PCPOSOKC.Utils.GetByteArrayISO_8859_9(FErpFisSonuMesaji);
+					TranPrms.reqMem.FreeText = TranPrms.reqMem.FreeText + PCPOSOKC.Utils.ByteArrayToHexString(bufFisSonuMesaji,bufFisSonuMesaji.Length);
 				}
 				
 				if ((TranPrms.ReqTag == PCPOSOKC.Tags.tag_29_ECRBelgeMesajiReq) && (FBelgeSatirMesaji.Length > 0))
@@ -201,8 +192,8 @@ namespace lanvoLix
 					// and layout come from the receipt-end settings.
 					TranPrms.reqMem.FreeText = FErpFisSonuFormati.ToString().PadLeft(2,'0') + FErpFisSonuDuzeni.ToString().PadLeft(2,'0') + String.Format ("{0:x2}", FBelgeSatirMesaji.Length); // Length Bytes hex [1..40]
 					TranPrms.reqMem.PaperStation = "1";
-					b3 = PCPOSOKC.Utils.GetByteArrayISO_8859_9(FBelgeSatirMesaji);
-					TranPrms.reqMem.FreeText = TranPrms.reqMem.FreeText + PCPOSOKC.Utils.ByteArrayToHexString(b3,b3.Length);
+					byte[] bufSatirMesaji = PCPOSOKC.Utils.GetByteArrayISO_8859_9(FBelgeSatirMesaji);
+					TranPrms.reqMem.FreeText = TranPrms.reqMem.FreeText + PCPOSOKC.Utils.ByteArrayToHexString(bufSatirMesaji,bufSatirMesaji.Length);
 				}
 				
 				if (TranPrms.ReqTag == PCPOSOKC.Tags.tag_31_ECRReportReq)
@@ -267,17 +258,17 @@ namespace lanvoLix
 					// A checked box sets its bit in FecrConfig and a cleared box removes it.
 					if (cbmenuExtDeviceInSet.Checked == true)
 					{
-						FecrConfig = FecrConfig | (UInt64)(0x0002000); /* Bit 13 */
+						FecrConfig = FecrConfig | 0x0002000; /* Bit 13 */
 					}
 					else FecrConfig = FecrConfig & ~(UInt64)(0x0002000);
 					if (cbCanExitFromSaleWithX.Checked == true)
 					{
-						FecrConfig = FecrConfig | (UInt64)(0x0004000); /* Bit 14 */
+						FecrConfig = FecrConfig | 0x0004000; /* Bit 14 */
 					}
 					else FecrConfig = FecrConfig & ~(UInt64)(0x0004000);
 					if (cbCardInfoReqDisable.Checked == true)
 					{
-						FecrConfig = FecrConfig | (UInt64)(0x0001000); /* Bit 12 */
+						FecrConfig = FecrConfig | 0x0001000; /* Bit 12 */
 					}
 					else FecrConfig = FecrConfig & ~(UInt64)(0x0001000);
 					
@@ -290,7 +281,7 @@ namespace lanvoLix
 				// The waiting message runs on a background task while SendCmd2ECR blocks. It is
 				// stopped by setting FIslemMsjBitir to true, which both the success and the
 				// failure path do.
-				mtask = Task.Factory.StartNew(() => IslemBeklemeMesaji());
+				Task.Factory.StartNew(() => IslemBeklemeMesaji());
 				EI.SendCmd2ECR(TranPrms.ReqTag, TranPrms.reqMem, ref TranPrms.rspMem);
 				
 				// The response error number is parsed from a string and handed over with status
@@ -377,7 +368,7 @@ namespace lanvoLix
 		private void HataKoduCihazDurumuBilgiAyarla(int AHataKodu, bool ADurumKontroluYap = false)
 		{
 			string aislemtip = "";
-			int DurumKontoluMaxCount = 0;
+			int DurumKontroluSayisi = 0;
 			
 			FoldHataKodu = FHataKodu;
 			FoldHataKoduSTR = FHataKoduSTR;
@@ -410,7 +401,7 @@ namespace lanvoLix
 								// The 1.5 s pause and DoEvents run only when the ping still
 								// reports the stall, so the form keeps repainting between retries.
 								System.Threading.Thread.Sleep(1500);
-								++DurumKontoluMaxCount;
+								++DurumKontroluSayisi;
 								System.Windows.Forms.Application.DoEvents();
 							}
 						}
@@ -701,8 +692,8 @@ namespace lanvoLix
 			IslemOncesiTemizlik();
 			editOzelKodu.Text = "";
 			// The connection is opened only if the settings file loads.
-			if (AyarlarDoyasiYukle() == true)
-				BaglantiYoluAcamaIslemleri(true);
+			if (AyarlarDosyasiYukle() == true)
+				BaglantiYoluAcmaIslemleri(true);
 			EI.SetLogStat(true,"Logs");
 		}
 		
@@ -711,7 +702,7 @@ namespace lanvoLix
 		/// TCP/IP to IPNO:PORTNO, any other the serial COMPORT at BAUDRATE. AMesajGoster also
 		/// shows the outcome in the log.
 		/// </summary>
-		private void BaglantiYoluAcamaIslemleri(bool AMesajGoster)
+		private void BaglantiYoluAcmaIslemleri(bool AMesajGoster)
 		{
 			try
 			{
@@ -722,9 +713,9 @@ namespace lanvoLix
 				int ASonuc = (FBaglantiTipi == 1) ? EI.COMM_Open(1, FIPNo, FPortNo) : EI.COMM_Open(2, FComPort, FBaudRate);
 				FBaglantiDrm = (ASonuc == 0);
 				if (!FBaglantiDrm)
-					SonucMesajAyarla(true, AMesajGoster, string.Format("HATA={0}={1} bağlantısı açılamadı. {2}", ASonuc, FBaglatiTipiSTR, GetHataDurumu(ASonuc)));
+					SonucMesajAyarla(true, AMesajGoster, string.Format("HATA={0}={1} bağlantısı açılamadı. {2}", ASonuc, FBaglantiTipiSTR, GetHataDurumu(ASonuc)));
 				else if (AMesajGoster)
-					KisaMesajAyarla(true, string.Format("{0} bağlantısı açıldı.", FBaglatiTipiSTR));
+					KisaMesajAyarla(true, string.Format("{0} bağlantısı açıldı.", FBaglantiTipiSTR));
 			}
 			catch (Exception ex)
 			{

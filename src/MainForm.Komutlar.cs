@@ -28,7 +28,7 @@ namespace lanvoLix
                         FOzelKullanim = "";
                         if (editOzelKodu.Visible) FOzelKullanim = editOzelKodu.Text;
 
-                        if (IslemKoduDoyasiYukle())
+                        if (IslemKoduDosyasiYukle())
                         {
                             IslemOncesiTemizlik();
                             FBelgeSatirMesaji = "";
@@ -222,9 +222,7 @@ namespace lanvoLix
                 TranPrms.rspMem = new Members();
 
                 EI.SendCmd2ECR(TranPrms.ReqTag, TranPrms.reqMem, ref TranPrms.rspMem);
-                int NewHataKodu = Convert.ToInt32(TranPrms.rspMem.InternalErrNum);
-                string NewHataKoduSTR = GetHataDurumu(NewHataKodu);
-                if (NewHataKodu == 0)
+                if (Convert.ToInt32(TranPrms.rspMem.InternalErrNum) == 0)
                 {
                     Ping2Sonucu = true;
                     return true;
@@ -377,12 +375,12 @@ namespace lanvoLix
                 FSatisIslemTipi = ASatisIslemTipi;
 
                 OKCSendCmd2ECRCalistirNormal(TranPrms);
-                string YeniAdi="";
-                if (ASatisIslemTipi==1) YeniAdi="Ürün";
-                else if (ASatisIslemTipi==3) YeniAdi="İndirim";
+                string AIslemAdi="";
+                if (ASatisIslemTipi==1) AIslemAdi="Ürün";
+                else if (ASatisIslemTipi==3) AIslemAdi="İndirim";
                 if (FHataKodu!=0)
                 {
-                    SonucMesajAyarla(true, true, String.Format("HATA={0} Ekle={1} gönderilemedi. {2}: {3}", YeniAdi, YeniAdi, FHataKodu.ToString(), FHataKoduSTR));
+                    SonucMesajAyarla(true, true, String.Format("HATA={0} Ekle={1} gönderilemedi. {2}: {3}", AIslemAdi, AIslemAdi, FHataKodu.ToString(), FHataKoduSTR));
                     return false;
                 }
                 else return true;

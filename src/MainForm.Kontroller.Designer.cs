@@ -33,7 +33,7 @@ namespace lanvoLix
 			this.btnCekmeceAc = new System.Windows.Forms.Button();
 			this.groupCihazAyarlari = new System.Windows.Forms.GroupBox();
 			this.cbCardInfoReqDisable = new System.Windows.Forms.CheckBox();
-			this.btnAlarlariUygula = new System.Windows.Forms.Button();
+			this.btnAyarlariUygula = new System.Windows.Forms.Button();
 			this.cbCanExitFromSaleWithX = new System.Windows.Forms.CheckBox();
 			this.cbmenuExtDeviceInSet = new System.Windows.Forms.CheckBox();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
@@ -56,7 +56,7 @@ namespace lanvoLix
 			this.btnTemizle = new System.Windows.Forms.Button();
 			this.tabRaporlar = new System.Windows.Forms.TabPage();
 			this.btnRaporAl = new System.Windows.Forms.Button();
-			this.groupParaMetreler = new System.Windows.Forms.GroupBox();
+			this.groupParametreler = new System.Windows.Forms.GroupBox();
 			this.ZRaporTarih2 = new System.Windows.Forms.DateTimePicker();
 			this.ZRaporTarih1 = new System.Windows.Forms.DateTimePicker();
 			this.checkDetay = new System.Windows.Forms.CheckBox();
@@ -86,7 +86,7 @@ namespace lanvoLix
 			this.tabCihazBilgileri.SuspendLayout();
 			this.panel1.SuspendLayout();
 			this.tabRaporlar.SuspendLayout();
-			this.groupParaMetreler.SuspendLayout();
+			this.groupParametreler.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.numBasZNo)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.numBitisZNo)).BeginInit();
 			this.panelRadioRaporlar.SuspendLayout();
@@ -331,7 +331,7 @@ namespace lanvoLix
 			// groupCihazAyarlari
 			// 
 			this.groupCihazAyarlari.Controls.Add(this.cbCardInfoReqDisable);
-			this.groupCihazAyarlari.Controls.Add(this.btnAlarlariUygula);
+			this.groupCihazAyarlari.Controls.Add(this.btnAyarlariUygula);
 			this.groupCihazAyarlari.Controls.Add(this.cbCanExitFromSaleWithX);
 			this.groupCihazAyarlari.Controls.Add(this.cbmenuExtDeviceInSet);
 			this.groupCihazAyarlari.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(162)));
@@ -353,17 +353,17 @@ namespace lanvoLix
 			this.cbCardInfoReqDisable.Text = "CARD INFO (ÖKC üzerinden kart bilgisi okumayı kapat)";
 			this.cbCardInfoReqDisable.UseVisualStyleBackColor = true;
 			// 
-			// btnAlarlariUygula
+			// btnAyarlariUygula
 			// 
-			this.btnAlarlariUygula.Cursor = System.Windows.Forms.Cursors.Hand;
-			this.btnAlarlariUygula.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(162)));
-			this.btnAlarlariUygula.Location = new System.Drawing.Point(243, 21);
-			this.btnAlarlariUygula.Name = "btnAlarlariUygula";
-			this.btnAlarlariUygula.Size = new System.Drawing.Size(181, 34);
-			this.btnAlarlariUygula.TabIndex = 120;
-			this.btnAlarlariUygula.Text = "Ayarlari Uygula";
-			this.btnAlarlariUygula.UseVisualStyleBackColor = true;
-			this.btnAlarlariUygula.Click += new System.EventHandler(this.BtnAlarlariUygulaClick);
+			this.btnAyarlariUygula.Cursor = System.Windows.Forms.Cursors.Hand;
+			this.btnAyarlariUygula.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(162)));
+			this.btnAyarlariUygula.Location = new System.Drawing.Point(243, 21);
+			this.btnAyarlariUygula.Name = "btnAyarlariUygula";
+			this.btnAyarlariUygula.Size = new System.Drawing.Size(181, 34);
+			this.btnAyarlariUygula.TabIndex = 120;
+			this.btnAyarlariUygula.Text = "Ayarlari Uygula";
+			this.btnAyarlariUygula.UseVisualStyleBackColor = true;
+			this.btnAyarlariUygula.Click += new System.EventHandler(this.BtnAyarlariUygulaClick);
 			// 
 			// cbCanExitFromSaleWithX
 			// 
@@ -613,7 +613,7 @@ namespace lanvoLix
 			// tabRaporlar
 			// 
 			this.tabRaporlar.Controls.Add(this.btnRaporAl);
-			this.tabRaporlar.Controls.Add(this.groupParaMetreler);
+			this.tabRaporlar.Controls.Add(this.groupParametreler);
 			this.tabRaporlar.Controls.Add(this.panelRadioRaporlar);
 			this.tabRaporlar.Location = new System.Drawing.Point(4, 22);
 			this.tabRaporlar.Name = "tabRaporlar";
@@ -634,21 +634,21 @@ namespace lanvoLix
 			this.btnRaporAl.UseVisualStyleBackColor = true;
 			this.btnRaporAl.Click += new System.EventHandler(this.BtnRaporAlClick);
 			// 
-			// groupParaMetreler
+			// groupParametreler
 			// 
-			this.groupParaMetreler.Controls.Add(this.ZRaporTarih2);
-			this.groupParaMetreler.Controls.Add(this.ZRaporTarih1);
-			this.groupParaMetreler.Controls.Add(this.checkDetay);
-			this.groupParaMetreler.Controls.Add(this.numBasZNo);
-			this.groupParaMetreler.Controls.Add(this.LabelBitZNo);
-			this.groupParaMetreler.Controls.Add(this.numBitisZNo);
-			this.groupParaMetreler.Controls.Add(this.LabelBasZNo);
-			this.groupParaMetreler.Location = new System.Drawing.Point(254, 69);
-			this.groupParaMetreler.Name = "groupParaMetreler";
-			this.groupParaMetreler.Size = new System.Drawing.Size(208, 104);
-			this.groupParaMetreler.TabIndex = 1;
-			this.groupParaMetreler.TabStop = false;
-			this.groupParaMetreler.Text = "Rapor Parametreleri";
+			this.groupParametreler.Controls.Add(this.ZRaporTarih2);
+			this.groupParametreler.Controls.Add(this.ZRaporTarih1);
+			this.groupParametreler.Controls.Add(this.checkDetay);
+			this.groupParametreler.Controls.Add(this.numBasZNo);
+			this.groupParametreler.Controls.Add(this.LabelBitZNo);
+			this.groupParametreler.Controls.Add(this.numBitisZNo);
+			this.groupParametreler.Controls.Add(this.LabelBasZNo);
+			this.groupParametreler.Location = new System.Drawing.Point(254, 69);
+			this.groupParametreler.Name = "groupParametreler";
+			this.groupParametreler.Size = new System.Drawing.Size(208, 104);
+			this.groupParametreler.TabIndex = 1;
+			this.groupParametreler.TabStop = false;
+			this.groupParametreler.Text = "Rapor Parametreleri";
 			// 
 			// ZRaporTarih2
 			// 
@@ -889,8 +889,8 @@ namespace lanvoLix
 			this.tabCihazBilgileri.ResumeLayout(false);
 			this.panel1.ResumeLayout(false);
 			this.tabRaporlar.ResumeLayout(false);
-			this.groupParaMetreler.ResumeLayout(false);
-			this.groupParaMetreler.PerformLayout();
+			this.groupParametreler.ResumeLayout(false);
+			this.groupParametreler.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.numBasZNo)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.numBitisZNo)).EndInit();
 			this.panelRadioRaporlar.ResumeLayout(false);

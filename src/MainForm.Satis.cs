@@ -28,7 +28,7 @@ namespace lanvoLix
                 FtahsilKomisyonDrm = 0;
                 FtahsilKomisyonTutari = 0.0M;
                 FtahsilBelgeTarihi = DateTime.Now;
-                int FISLEMTURU = 0;
+                int AErpIslemKodu = 0;
                 bool SatisBelgesiAcildi = false; 
                 XMLERPFatura.Load(prjDosyaYollari.dosyaCariHr);
                 XmlNodeList xnl = XMLERPFatura.SelectNodes("/WCH/CARIHAREKET/HAREKET");
@@ -38,7 +38,7 @@ namespace lanvoLix
                     // or empty and not as the previous record's value.
                     FErpBlBankaKodu = 0; FErpPosTanimi = ""; FOKCOdemeKodu = 0;
                     FOKCOdenecekTutar = 0;
-                    if (xnlFaturaAltBilgiNode["ISLEM_TURU"] != null) FISLEMTURU = StrToIntDef(xnlFaturaAltBilgiNode["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
+                    if (xnlFaturaAltBilgiNode["ISLEM_TURU"] != null) AErpIslemKodu = StrToIntDef(xnlFaturaAltBilgiNode["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
 
                     if (xnlFaturaAltBilgiNode["BLBNHSKODU"] != null) FErpBlBankaKodu = StrToInt64Def(xnlFaturaAltBilgiNode["BLBNHSKODU"].InnerText.Trim().ToString(), 0);
                     if (xnlFaturaAltBilgiNode["POS_DETAY"] != null) FErpPosTanimi = xnlFaturaAltBilgiNode["POS_DETAY"].InnerText.Trim().ToString();
@@ -80,21 +80,21 @@ namespace lanvoLix
 
                         // Types 3 and 4 ignore the POS text, so matching uses only the type and
                         // the bank code.
-                        if (FISLEMTURU == 3) // Masraf Hesapla
+                        if (AErpIslemKodu == 3) // Masraf Hesapla
                         {
                             FErpPosTanimi = "";
                         }
                         else
                         {
-                            if (FISLEMTURU == 4) //Masraf Tahsilat
+                            if (AErpIslemKodu == 4) //Masraf Tahsilat
                                 FErpPosTanimi = "";
 
                             // Type 6 with no bank and no POS goes straight to device payment 2.
                             // Every other case is looked up through the match table.
-                            if (FISLEMTURU == 6 && FErpBlBankaKodu == 0 && FErpPosTanimi == "") // Kredi Kartı Hesapla
+                            if (AErpIslemKodu == 6 && FErpBlBankaKodu == 0 && FErpPosTanimi == "") // Kredi Kartı Hesapla
                                 FOKCOdemeKodu = 2;   // 2-KREDİ KARTı Ödeme Türü.
                             else
-                                GetEslestirmeOdemeKodu(FISLEMTURU, FErpBlBankaKodu, FErpPosTanimi);
+                                GetEslestirmeOdemeKodu(AErpIslemKodu, FErpBlBankaKodu, FErpPosTanimi);
                         }
                         // When no payment matches, the document is cancelled and no later record
                         // is sent.
@@ -110,12 +110,10 @@ namespace lanvoLix
                     }
                 }
 
-                // KALANTUTAR counts the attempts to ask for the remaining amount. It does not hold
-                // an amount.
-                int KALANTUTAR;
+                int AOdemeIstemeSayisi;
                 if (!FBelgeIptalEdildi)
                 {
-                    KALANTUTAR = 0;
+                    AOdemeIstemeSayisi = 0;
                     // The payment form is shown again while an amount is still unpaid. Result 3
                     // stops the loop, 2 pays the rest in cash, 1 splits the rest between card,
                     // other and cash, and 4 leaves with success.
@@ -123,8 +121,8 @@ namespace lanvoLix
                     {
                         if (FBelgeIptalEdildi) return false;
                         // The application window is brought forward only before the first request.
-                        if (KALANTUTAR == 0) UygulamaGizleGoster(1);
-                        KALANTUTAR = KALANTUTAR + 1;
+                        if (AOdemeIstemeSayisi == 0) UygulamaGizleGoster(1);
+                        AOdemeIstemeSayisi = AOdemeIstemeSayisi + 1;
 
                         if ((FOKCAraToplamFis - FOKCAraToplamOdeme) <= 0) break;
                         CihazOdemeIslemleriFormu(FOKCAraToplamFis - FOKCAraToplamOdeme);
@@ -161,7 +159,7 @@ namespace lanvoLix
                         else if (hariciSonucTipi == 4) return true;
                         // After the sixth round the method gives up and returns false, leaving the
                         // rest unpaid.
-                        if (KALANTUTAR > 5 && hariciSonucTipi != 3) //En fazla 5 kere otomatik veya elle ödeme istenir.
+                        if (AOdemeIstemeSayisi > 5 && hariciSonucTipi != 3) //En fazla 5 kere otomatik veya elle ödeme istenir.
                             return false;
                     }
                 }
@@ -186,9 +184,9 @@ namespace lanvoLix
             try
             {
                 FexMessageSTR = "";
-                bool FTamOdeme = true;
-                int FISLEMTURU = 0;
-                bool FIslem = false;
+                bool ATamOdeme = true;
+                int AErpIslemKodu = 0;
+                bool AOdemeEklendi = false;
                 // This is the difference between the device subtotal and the ERP amount due,
                 // recorded before any payment is sent.
                 FOKCOdemeFarki = FOKCAraToplamFis - FErpToplamODENECEK;
@@ -198,50 +196,50 @@ namespace lanvoLix
                 {
                     // Any payment row turns off the single full cash payment that follows the
                     // loop.
-                    FTamOdeme = false;
+                    ATamOdeme = false;
                     FErpBlBankaKodu = 0; FErpPosTanimi = ""; FOKCOdemeKodu = 0;
                     FOKCOdenecekTutar = 0;
-                    if (xnlFaturaAltBilgiNode["ISLEM_TURU"] != null) FISLEMTURU = StrToIntDef(xnlFaturaAltBilgiNode["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
+                    if (xnlFaturaAltBilgiNode["ISLEM_TURU"] != null) AErpIslemKodu = StrToIntDef(xnlFaturaAltBilgiNode["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
                     if (xnlFaturaAltBilgiNode["BLBNHSKODU"] != null) FErpBlBankaKodu = StrToInt64Def(xnlFaturaAltBilgiNode["BLBNHSKODU"].InnerText.Trim().ToString(), 0);
                     if (xnlFaturaAltBilgiNode["POS_DETAY"] != null) FErpPosTanimi = xnlFaturaAltBilgiNode["POS_DETAY"].InnerText.Trim().ToString();
                     if (xnlFaturaAltBilgiNode["KPB_ATUT"] != null) FOKCOdenecekTutar = StrToDecimalDef(xnlFaturaAltBilgiNode["KPB_ATUT"].InnerText.Trim().ToString(), 0);
 
                     FOKCOdemeKodu = 1; // Varsayılan Veriliyor.
-                    if (FISLEMTURU == 3) // Masraf Hesapla
+                    if (AErpIslemKodu == 3) // Masraf Hesapla
                     {
                         FErpPosTanimi = "";
                     }
                     else
                     {
-                        if (FISLEMTURU == 4) //Masraf Tahsilat
+                        if (AErpIslemKodu == 4) //Masraf Tahsilat
                             FErpPosTanimi = "";
 
-                        if (FISLEMTURU == 6 && FErpBlBankaKodu == 0 && FErpPosTanimi == "") // Kredi Kartı Hesapla
+                        if (AErpIslemKodu == 6 && FErpBlBankaKodu == 0 && FErpPosTanimi == "") // Kredi Kartı Hesapla
                             FOKCOdemeKodu = 2;   // 6-Ödeme Türü atanır. // K.KARTI = 2 Cihaza Gönderilen Olay...25.02.2020
                         else
-                            GetEslestirmeOdemeKodu(FISLEMTURU, FErpBlBankaKodu, FErpPosTanimi);
+                            GetEslestirmeOdemeKodu(AErpIslemKodu, FErpBlBankaKodu, FErpPosTanimi);
                     }
                     // A code of -1 means no device payment matched the ERP type, bank and POS, and
                     // the whole payment step stops.
                     if (FOKCOdemeKodu != -1)
-                        FIslem = OKCOdemeEkle(FOKCOdemeKodu, false);
+                        AOdemeEklendi = OKCOdemeEkle(FOKCOdemeKodu, false);
                     else
                     {
-                        SonucMesajAyarla(true, true, string.Format("HATA=ODEMEKODU=Ödeme kodu eşleştirilemedi. Erp Ödeme Kodu: {0}", FISLEMTURU.ToString()));
+                        SonucMesajAyarla(true, true, string.Format("HATA=ODEMEKODU=Ödeme kodu eşleştirilemedi. Erp Ödeme Kodu: {0}", AErpIslemKodu.ToString()));
                         return false;
                     }
                 }
                 // With no payment rows in the file, the whole ERP amount due is sent as one cash
                 // payment with the "Tam" flag set to true.
-                if (FTamOdeme && !FBelgeIptalEdildi)
+                if (ATamOdeme && !FBelgeIptalEdildi)
                 {
                     FOKCOdemeFarki = 0;
                     FOKCOdemeKodu = 1;
                     FOKCOdenecekTutar = FErpToplamODENECEK;
-                    FIslem = OKCOdemeEkle(1, true);   // 1-Nakit Ödeme Türü, "Tam" Parametresi= true Gönderilir.
+                    AOdemeEklendi = OKCOdemeEkle(1, true);   // 1-Nakit Ödeme Türü, "Tam" Parametresi= true Gönderilir.
                 }
                 // Only the result of the last payment call is checked here.
-                if (!FIslem)
+                if (!AOdemeEklendi)
                 {
                     SonucMesajAyarla(true, true, string.Format("HATA=HATA_SOR;{0} Ödeme Ekle={1} ödemesi gönderilemedi. {2}: {3}", FOKCOdemeKoduSTR, FOKCOdemeKoduSTR, FHataKodu.ToString(), FHataKoduSTR));
                     return false;
@@ -291,7 +289,7 @@ namespace lanvoLix
                 decimal FiyatKac = 0;
                 decimal MiktarKac = 0;
                 decimal IndirimTutari = 0;
-                decimal FOKCBirimTutari = 0;
+                decimal ABrutTutar = 0;
                 FOKCBirimKodu = 1;
                 FOKCPluKisimNo = 0;
                 FOKCBarkodu = "";
@@ -302,7 +300,7 @@ namespace lanvoLix
                 FOKCUrunTutari = 0;
                 FUrunDongu = 0;
                 FUrunSay = 0;
-                string FOKCUrunStr = "";
+                string AUrunStr = "";
 
                 KisaMesajAyarla(false, "Satış hareketleri cihaza gönderiliyor");
                 XmlNodeList xnl = XMLERPFatura.SelectNodes("/WFT/FATURAHAREKET/HAREKET");
@@ -330,14 +328,14 @@ namespace lanvoLix
                     FOKCBirimFiyat = OKCTutarAyarla(FiyatKac, 100);
                     FOKCMiktari = OKCTutarAyarla(MiktarKac, 1000);
                     FOKCIndTutari = OKCTutarAyarla(IndirimTutari, 100);
-                    FOKCBirimTutari = (MiktarKac * FiyatKac);
+                    ABrutTutar = (MiktarKac * FiyatKac);
                     // When the ERP gives a line total, the product amount is that total plus the
                     // discount, the amount before discount. Otherwise it is quantity times price
                     // rounded to 2 places, for example 3 x 1.335 = 4.005, which becomes 4.01.
                     if (FErpSatirTutari > 0)
                         FOKCUrunTutari = OKCTutarAyarla(FErpSatirTutari + IndirimTutari, 100);
                     else
-                        FOKCUrunTutari = OKCTutarAyarla(Math.Round(FOKCBirimTutari, 2, MidpointRounding.AwayFromZero), 100);
+                        FOKCUrunTutari = OKCTutarAyarla(Math.Round(ABrutTutar, 2, MidpointRounding.AwayFromZero), 100);
                     // The ERP total adds each line after its discount. Without a line total, 2 x
                     // 10.005 = 20.01 with a 1.00 discount adds 19.01.
                     if (FErpSatirTutari > 0)
@@ -354,13 +352,13 @@ namespace lanvoLix
                     // "İ". The cut to 20 characters is then applied to the text actually sent.
                     FOKCUrunAdi = FixTurkishUpperCase(FOKCUrunAdi);
                     if (FOKCUrunAdi.Length > 20) FOKCUrunAdi = FOKCUrunAdi.Substring(0, 20);
-                    FOKCUrunStr = string.Format("{0}-{1}({2})", FOKCBLStokKodu.ToString(), FOKCUrunAdi, FOKCUrunBirimi);
-                    FKisamaMesaj = string.Format("Ürün Eklendi : {0}", FOKCUrunStr);
+                    AUrunStr = string.Format("{0}-{1}({2})", FOKCBLStokKodu.ToString(), FOKCUrunAdi, FOKCUrunBirimi);
+                    FKisaMesaj = string.Format("Ürün Eklendi : {0}", AUrunStr);
                     // Only device departments 0 to 8 are accepted, which means ERP codes 1 to 9,
                     // or 0.
                     if (FOKCPluKisimNo < 0 || FOKCPluKisimNo > 8)
                     {
-                        SonucMesajAyarla(true, true, string.Format("HATA=HAREKET=({0}) Kısım bilgisi hatalı. Ürün Eklenemedi: {1}", FOKCPluKisimNo.ToString(), FOKCUrunStr));
+                        SonucMesajAyarla(true, true, string.Format("HATA=HAREKET=({0}) Kısım bilgisi hatalı. Ürün Eklenemedi: {1}", FOKCPluKisimNo.ToString(), AUrunStr));
                         return false;
                     }
 

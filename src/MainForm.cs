@@ -71,7 +71,7 @@ namespace lanvoLix
         private System.Windows.Forms.Label LabelKasiyerSifresi;
         private System.Windows.Forms.Label LabelKasiyerID;
         private System.Windows.Forms.Button btnRaporAl;
-        private System.Windows.Forms.GroupBox groupParaMetreler;
+        private System.Windows.Forms.GroupBox groupParametreler;
         private System.Windows.Forms.Panel panelRadioRaporlar;
         private System.Windows.Forms.RadioButton radioXRaporu;
         private System.Windows.Forms.RadioButton radioZMaliZNo;
@@ -98,7 +98,7 @@ namespace lanvoLix
         private System.Windows.Forms.GroupBox groupCihazAyarlari;
         private System.Windows.Forms.ComboBox comboBox1;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Button btnAlarlariUygula;
+        private System.Windows.Forms.Button btnAyarlariUygula;
         private System.Windows.Forms.CheckBox cbCanExitFromSaleWithX;
         private System.Windows.Forms.CheckBox cbmenuExtDeviceInSet;
         private System.Windows.Forms.Button btnCihazEslesmeYap;
@@ -163,7 +163,7 @@ namespace lanvoLix
 
         private string FexMessageSTR = "";
 
-        private string FKisamaMesaj = "";
+        private string FKisaMesaj = "";
 
         VCLClasses.TStringList MStrSonuc = new TStringList();
 
@@ -196,7 +196,7 @@ namespace lanvoLix
 
         private int FBaglantiTipi = 2;
 
-        private string FBaglatiTipiSTR = "";
+        private string FBaglantiTipiSTR = "";
         private string FCihazKodu = "LANVOLIX";
 
         private TranParams TranPrms = new TranParams();
@@ -455,7 +455,7 @@ namespace lanvoLix
             decimal tutarAyarlanan = 0;
 
             if (AValue > 0)
-                tutarAyarlanan = AValue / (decimal)Math.Max(ABolen, 1);
+                tutarAyarlanan = AValue / Math.Max(ABolen, 1);
 
             return tutarAyarlanan;
         }
@@ -944,8 +944,6 @@ namespace lanvoLix
 
         public void OKCSendCmd2ECRCalistirTask(TranParams TranPrms)
         {
-            Task goruntuTask;
-
             // The finish flag is reset before the progress task starts; if it were left true from
             // the last command, the wait loop would leave at its first tick.
             FIslemMsjBitir = false;
@@ -957,7 +955,7 @@ namespace lanvoLix
 
             // The progress message and the device call run as two separate tasks, and this method
             // returns at once without waiting for either one.
-            goruntuTask = Task.Factory.StartNew(() => IslemBeklemeMesaji());
+            Task.Factory.StartNew(() => IslemBeklemeMesaji());
 
 
             Task.Factory.StartNew(() =>

@@ -14,12 +14,12 @@ namespace lanvoLix.Tests
             using (OkcOrtami o = new OkcOrtami(false, "BAGLANTI_TIPI;2", "FISLIMITI;500", "bozuk satır"))
             {
                 o.Form = new MainForm();
-                Assert.True((bool)o.Cagir("AyarlarDoyasiYukle"));
+                Assert.True((bool)o.Cagir("AyarlarDosyasiYukle"));
                 Assert.Equal("ComPort : COM1:115200", o.Alan<ToolStripStatusLabel>("StatusLabel3").Text);
                 Assert.Equal(1000m, o.Alan<decimal>("FFisLimiti"));
 
                 File.Delete(o.Dosya("okcayarlar.dat"));
-                Assert.False((bool)o.Cagir("AyarlarDoyasiYukle"));
+                Assert.False((bool)o.Cagir("AyarlarDosyasiYukle"));
                 Assert.StartsWith("HATA=Eksik Dosya=Ayarlar dosyası bulunamadı.", File.ReadAllText(o.Dosya("entegrasyonsonuc.dat")));
             }
         }

@@ -52,13 +52,13 @@ namespace lanvoLix.Tests
                 o.Alan<CheckBox>("cbmenuExtDeviceInSet").Checked = true;
                 o.Alan<CheckBox>("cbCardInfoReqDisable").Checked = true;
                 o.Yanitla("MessageBoxForm");
-                o.Tikla("BtnAlarlariUygulaClick");
+                o.Tikla("BtnAyarlariUygulaClick");
                 Assert.Equal("Cihaz ayarları uygulandı.", o.SonMesaj);
                 Assert.Equal("0000000000003000", o.Cihaz.EcrConfig);
 
                 o.Alan<CheckBox>("cbmenuExtDeviceInSet").Checked = false;
                 o.Yanitla("MessageBoxForm");
-                o.Tikla("BtnAlarlariUygulaClick");
+                o.Tikla("BtnAyarlariUygulaClick");
                 Assert.Equal("0000000000001000", o.Cihaz.EcrConfig);
             }
         }
