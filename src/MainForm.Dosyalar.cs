@@ -494,8 +494,8 @@ namespace lanvoLix
                             if (AComboStr != "")
                                 FErpBelgeTipi = AFatBilgi.comboFaturaTipi.Items.IndexOf(AComboStr) + 2;
                             // vergi nosu / fatura no 
-                            FErpTCVergiNo = AFatBilgi.edtTCVergiNo.Text.ToString();
-                            FFaturaEvrakNo = AFatBilgi.edtFaturaNo.Text.ToString();
+                            FErpTCVergiNo = AFatBilgi.edtTCVergiNo.Text;
+                            FFaturaEvrakNo = AFatBilgi.edtFaturaNo.Text;
                             FIrsaliyeDurumu = AFatBilgi.checkIrsaliyeDrm.Checked ? 1 : 0;
                         }
                         else return false;
@@ -546,23 +546,23 @@ namespace lanvoLix
 					foreach(XmlNode  XMLROOT in XMLROOTList)
 					{
 						if (XMLROOT["NOEND_YZK_TOPLAM_FIS"] != null)
-							FErpToplamFIS   = StrToDecimalDef(XMLROOT["NOEND_YZK_TOPLAM_FIS"].InnerText.Trim().ToString(), 0);
+							FErpToplamFIS   = StrToDecimalDef(XMLROOT["NOEND_YZK_TOPLAM_FIS"].InnerText.Trim(), 0);
 						if (XMLROOT["NOEND_YZK_TOPLAM_ODENECEK"] != null)
-							FErpToplamODENECEK  = StrToDecimalDef(XMLROOT["NOEND_YZK_TOPLAM_ODENECEK"].InnerText.Trim().ToString(), 0);
+							FErpToplamODENECEK  = StrToDecimalDef(XMLROOT["NOEND_YZK_TOPLAM_ODENECEK"].InnerText.Trim(), 0);
 						if (XMLROOT["NOEND_YZK_TOPLAM_IND"] != null)
-							FErpKDVTutari           = StrToDecimalDef(XMLROOT["NOEND_YZK_TOPLAM_IND"].InnerText.Trim().ToString(), 0);
+							FErpKDVTutari           = StrToDecimalDef(XMLROOT["NOEND_YZK_TOPLAM_IND"].InnerText.Trim(), 0);
 						if (XMLROOT["BLCRKODU"] != null)
-							FErpCariId              = StrToIntDef(XMLROOT["BLCRKODU"].InnerText.Trim().ToString(), 0);
+							FErpCariId              = StrToIntDef(XMLROOT["BLCRKODU"].InnerText.Trim(), 0);
 						if (XMLROOT["ADI_SOYADI"] != null)
-							FErpCariAdi             = XMLROOT["ADI_SOYADI"].InnerText.Trim().ToString();
+							FErpCariAdi             = XMLROOT["ADI_SOYADI"].InnerText.Trim();
 						if (XMLROOT["TICARI_UNVANI"] != null)
-							FErpCariUnvani          = XMLROOT["TICARI_UNVANI"].InnerText.Trim().ToString();
+							FErpCariUnvani          = XMLROOT["TICARI_UNVANI"].InnerText.Trim();
 						if (XMLROOT["VERGI_NO"] != null)
-							FErpTCVergiNo           = XMLROOT["VERGI_NO"].InnerText.Trim().ToString();
+							FErpTCVergiNo           = XMLROOT["VERGI_NO"].InnerText.Trim();
 						if (XMLROOT["NOEND_YZK_FATURAKESILSIN"] != null)
-							FErpFaturaKesilsin      = StrToIntDef(XMLROOT["NOEND_YZK_FATURAKESILSIN"].InnerText.Trim().ToString(), 0);
+							FErpFaturaKesilsin      = StrToIntDef(XMLROOT["NOEND_YZK_FATURAKESILSIN"].InnerText.Trim(), 0);
                         if (XMLROOT["NOEND_YZK_EFATURA_DRM"] != null)
-                            AEFaturaDrm             = StrToIntDef(XMLROOT["NOEND_YZK_EFATURA_DRM"].InnerText.Trim().ToString(), 0);
+                            AEFaturaDrm             = StrToIntDef(XMLROOT["NOEND_YZK_EFATURA_DRM"].InnerText.Trim(), 0);
 						// Each FATURA node is checked and passed to the invoice dialog on its own.
 						// The first node with a zero or negative total stops the whole load.
 						if (FErpToplamFIS <= 0)
@@ -591,13 +591,13 @@ namespace lanvoLix
                             FOKCOdemeKodu = 0;          //OKC_ODEMETIPLERI 0-20
                             FOKCOdenecekTutar = 0;
                             if (XMLODEME["ISLEM_TURU"] != null)
-                                AErpIslemKodu = StrToIntDef(XMLODEME["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
+                                AErpIslemKodu = StrToIntDef(XMLODEME["ISLEM_TURU"].InnerText.Trim(), 0);
                             if (XMLODEME["BLBNHSKODU"] != null)
-                                FErpBlBankaKodu = StrToInt64Def(XMLODEME["BLBNHSKODU"].InnerText.Trim().ToString(), 0);
+                                FErpBlBankaKodu = StrToInt64Def(XMLODEME["BLBNHSKODU"].InnerText.Trim(), 0);
                             if (XMLODEME["POS_DETAY"] != null)
-                                FErpPosTanimi = XMLODEME["POS_DETAY"].InnerText.Trim().ToString();
+                                FErpPosTanimi = XMLODEME["POS_DETAY"].InnerText.Trim();
                             if (XMLODEME["KPB_ATUT"] != null)
-                                FOKCOdenecekTutar = StrToDecimalDef(XMLODEME["KPB_ATUT"].InnerText.Trim().ToString(), 0);
+                                FOKCOdenecekTutar = StrToDecimalDef(XMLODEME["KPB_ATUT"].InnerText.Trim(), 0);
                             // This default of 1 replaces the 0 above. An advance payment (type 3)
                             // keeps it and prints like a normal receipt.
                             FOKCOdemeKodu = 1;
@@ -774,31 +774,25 @@ namespace lanvoLix
 
         public void CihazOdemeIslemleriFormu(decimal AOdemeToplami)
         {
-            try
+            // Reset first so that a dialog closed without OK leaves the result type at 0 and
+            // the earlier per-operation payment values unchanged.
+            hariciSonucTipi = 0;
+            FCihazOdemesi AFCihazOdemesi = new FCihazOdemesi();
+            AFCihazOdemesi.OdemeIlkIslemleri(AOdemeToplami);
+            UygulamaGizleGoster(1);
+            if (AFCihazOdemesi.ShowDialog(this) == DialogResult.OK)
             {
-                // Reset first so that a dialog closed without OK leaves the result type at 0 and
-                // the earlier per-operation payment values unchanged.
-                hariciSonucTipi = 0;
-                FCihazOdemesi AFCihazOdemesi = new FCihazOdemesi();
-                AFCihazOdemesi.OdemeIlkIslemleri(AOdemeToplami);
-                UygulamaGizleGoster(1);
-                if (AFCihazOdemesi.ShowDialog(this) == DialogResult.OK)
-                {
-                    hariciSonucTipi = AFCihazOdemesi.SonucTipi;
-                    hariciOdemeNakit = AFCihazOdemesi.OdemeNakit;
-                    hariciOdemeKKarti = AFCihazOdemesi.OdemeKKarti;
-                    hariciOdemeDiger = AFCihazOdemesi.OdemeDiger;
-                    hariciOdemeKoduDiger = AFCihazOdemesi.OdemeKoduDiger;
-                    // Result type 3 means the user cancelled the payment. It is reported as an
-                    // error so the ERP side sees the receipt as not completed.
-                    if (hariciSonucTipi == 3)
-                        SonucMesajAyarla(true, true, "HATA=ODEME=Fiş kullanıcı tarafından iptal edildi.");
-		    	}
-                AFCihazOdemesi.Dispose();
-			}
-			finally
-            { 
-			}
+                hariciSonucTipi = AFCihazOdemesi.SonucTipi;
+                hariciOdemeNakit = AFCihazOdemesi.OdemeNakit;
+                hariciOdemeKKarti = AFCihazOdemesi.OdemeKKarti;
+                hariciOdemeDiger = AFCihazOdemesi.OdemeDiger;
+                hariciOdemeKoduDiger = AFCihazOdemesi.OdemeKoduDiger;
+                // Result type 3 means the user cancelled the payment. It is reported as an
+                // error so the ERP side sees the receipt as not completed.
+                if (hariciSonucTipi == 3)
+                    SonucMesajAyarla(true, true, "HATA=ODEME=Fiş kullanıcı tarafından iptal edildi.");
+            }
+            AFCihazOdemesi.Dispose();
 		}
     }
 }

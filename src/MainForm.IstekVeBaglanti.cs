@@ -102,7 +102,7 @@ namespace lanvoLix
 					// ID is padded to two digits.
 					if (FnewKasiyerSifre != "")
 					{
-						TranPrms.reqMem.CashierId = FnewKasiyerID.ToString();
+						TranPrms.reqMem.CashierId = FnewKasiyerID;
 						TranPrms.reqMem.CashierPwd = FnewKasiyerSifre;
 					}
 					else
@@ -128,7 +128,7 @@ namespace lanvoLix
 						// Quantity is padded to 8 digits and the barcode to 13, so they fit the
 						// fixed-width request fields.
 						TranPrms.reqMem.Quantity = FOKCMiktari.ToString().PadLeft(8,'0');
-						TranPrms.reqMem.Barcode = FOKCBarkodu.ToString().PadLeft(13,'0');
+						TranPrms.reqMem.Barcode = FOKCBarkodu.PadLeft(13,'0');
 						TranPrms.reqMem.ItemName = FOKCUrunAdi;
 					}
 					else if (FSatisIslemTipi == 3)
@@ -327,9 +327,6 @@ namespace lanvoLix
 			{
 				exMessageDurumAyarla(ex.Message);
 				return -1;
-			}
-			finally
-			{
 			}
 		}
 		

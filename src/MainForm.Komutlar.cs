@@ -37,7 +37,7 @@ namespace lanvoLix
 
                             // A null, empty or "255" cashier ID is treated as no cashier logged
                             // in, and a login is attempted before anything is sent.
-                            if (FOKCKasiyerID == null || FOKCKasiyerID.ToString() == "" || FOKCKasiyerID == "255")
+                            if (FOKCKasiyerID == null || FOKCKasiyerID == "" || FOKCKasiyerID == "255")
                             {
                                 // A failed login only clears FKontrol. The mode switch below still
                                 // runs, but no request branch is entered afterwards.
@@ -203,9 +203,6 @@ namespace lanvoLix
                 SonucMesajAyarla(true, true, String.Format("HATA=Kasiyer=Kasiyer girişi yapılırken bir hata oluştu. ex: {0}", FexMessageSTR));
                 return false;
             }
-            finally
-            {
-            }
         }
 
         /// <summary>
@@ -233,9 +230,6 @@ namespace lanvoLix
             {
                 exMessageDurumAyarla(ex.Message);
                 return false;
-            }
-            finally
-            {
             }
         }
 		private bool OKCPing()
@@ -266,9 +260,6 @@ namespace lanvoLix
                 FGenelIslemVar = false;
                 return false;
             }
-            finally
-            {
-            }
 		}
 
 		private bool CihazModuDegistir(string ACihazModu)
@@ -295,9 +286,6 @@ namespace lanvoLix
                 SonucMesajAyarla(true, true, String.Format("HATA=Satış Modu=Cihaz satış moduna alınırken bir hata oluştu. ex: {0}", FexMessageSTR));
                 return false;
             }
-            finally
-            {
-            }
 		}
 
 		private bool BelgeFisFaturaBaslat()
@@ -321,9 +309,6 @@ namespace lanvoLix
                 ExceptionLogKaydiAyarla("BelgeFisFaturaBaslat", ex.Message, ex.StackTrace);                
                 SonucMesajAyarla(true, true, String.Format("HATA=Belge Başlatma={0} başlatılırken bir hata oluştu. ex: {1}", GetBelgeTipiAdi(FErpBelgeTipi), FexMessageSTR) );
                 return false;
-            }
-            finally
-            {
             }
 		}
 
@@ -361,9 +346,6 @@ namespace lanvoLix
                 SonucMesajAyarla(true, true, String.Format("HATA={0}={1} iptal edilirken bir hata oluştu. ex: {2}", FHataKoduOzel, GetBelgeTipiAdi(FErpBelgeTipi), FexMessageSTR));
                 return false;
             }
-            finally
-            {   
-            }
 		}
 
 		private bool OKCUrunIndirimEkle(int ASatisIslemTipi)
@@ -393,9 +375,6 @@ namespace lanvoLix
                 else if (ASatisIslemTipi == 3) SonucMesajAyarla(true, true, String.Format("HATA=İndirim Ekle=İndirim gönderilirken bir hata oluştu. {0}", FexMessageSTR));
                 return false;
             }
-            finally
-            {
-            }
 		}
 		
  		private bool OKCCokluUrunIndirimEkle()
@@ -420,15 +399,12 @@ namespace lanvoLix
                 SonucMesajAyarla(true, true, String.Format("HATA=Çoklu Gönderim=Çoklu gönderim yapılırken bir hata oluştu. {0}", FexMessageSTR));
                 return false;
             }
-            finally
-            {
-            }
 		}
 
 		public void IslemLogKaydiAyarla(string AMesaj)
 		{
             // Only non-empty messages are kept, and only when ERP logging is set to 1.
-            if (FLogKayitERP == 1 && AMesaj.ToString().Trim()!="") MStrIslemLoglari.Add(AMesaj);
+            if (FLogKayitERP == 1 && AMesaj.Trim()!="") MStrIslemLoglari.Add(AMesaj);
 		}
 		
 		private bool BelgeyeAciklamaYaz(string AAciklama)
@@ -469,9 +445,6 @@ namespace lanvoLix
                 ExceptionLogKaydiAyarla("BelgeyeAciklamaYaz",ex.Message, ex.StackTrace);
                 return false;
             }
-            finally
-            {
-            }
 		}
 
 		private void timerPing2Tick(object sender, EventArgs e)
@@ -485,10 +458,6 @@ namespace lanvoLix
             catch (Exception)
             {
             }
-
-			finally
-			{
-			}
 		}
 
 		private bool GetKKartBilgileri(bool AKartOkumaVar)
@@ -570,9 +539,6 @@ namespace lanvoLix
                 ExceptionLogKaydiAyarla("GetKKartBilgileri", ex.Message, ex.StackTrace);                                                
                 SonucMesajAyarla(true, true, String.Format("HATA=HATA_SOR;Kredi Kart Bilgileri=Kredi kart bilgileri alınırken bir hata oluştu. {0}", FexMessageSTR));
                 return false;
-            }
-            finally
-            {
             }
 		}
 
@@ -680,9 +646,6 @@ namespace lanvoLix
                 SonucMesajAyarla(true, true, String.Format("HATA=HATA_SOR;{0} Ödeme Ekle={1} ödemesi gönderilirken bir hata oluştu. {2}", FOKCOdemeKoduSTR, FOKCOdemeKoduSTR, FexMessageSTR));
                 return false;
             }
-            finally
-            {
-            }
 		}
 
 		private bool OKCFisAraToplamAl()
@@ -701,9 +664,6 @@ namespace lanvoLix
                 ExceptionLogKaydiAyarla("OKCFisAraToplamAl", ex.Message, ex.StackTrace);
                 FGenelIslemVar = false;
                 return false;
-            }
-            finally
-            {
             }
 		}
 
@@ -735,9 +695,6 @@ namespace lanvoLix
                 ExceptionLogKaydiAyarla("BelgeFisFaturaTamamla", ex.Message, ex.StackTrace);
                 SonucMesajAyarla(true, true, String.Format("HATA=HATA_SOR;{0} Tamamlama={1} tamalanırken bir hata oluştu. ex: {2}", GetBelgeTipiAdi(FErpBelgeTipi), GetBelgeTipiAdi(FErpBelgeTipi) , FexMessageSTR));
                 return false;
-            }
-            finally
-            {
             }
 		}
 

@@ -38,19 +38,19 @@ namespace lanvoLix
                     // or empty and not as the previous record's value.
                     FErpBlBankaKodu = 0; FErpPosTanimi = ""; FOKCOdemeKodu = 0;
                     FOKCOdenecekTutar = 0;
-                    if (xnlFaturaAltBilgiNode["ISLEM_TURU"] != null) AErpIslemKodu = StrToIntDef(xnlFaturaAltBilgiNode["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
+                    if (xnlFaturaAltBilgiNode["ISLEM_TURU"] != null) AErpIslemKodu = StrToIntDef(xnlFaturaAltBilgiNode["ISLEM_TURU"].InnerText.Trim(), 0);
 
-                    if (xnlFaturaAltBilgiNode["BLBNHSKODU"] != null) FErpBlBankaKodu = StrToInt64Def(xnlFaturaAltBilgiNode["BLBNHSKODU"].InnerText.Trim().ToString(), 0);
-                    if (xnlFaturaAltBilgiNode["POS_DETAY"] != null) FErpPosTanimi = xnlFaturaAltBilgiNode["POS_DETAY"].InnerText.Trim().ToString();
+                    if (xnlFaturaAltBilgiNode["BLBNHSKODU"] != null) FErpBlBankaKodu = StrToInt64Def(xnlFaturaAltBilgiNode["BLBNHSKODU"].InnerText.Trim(), 0);
+                    if (xnlFaturaAltBilgiNode["POS_DETAY"] != null) FErpPosTanimi = xnlFaturaAltBilgiNode["POS_DETAY"].InnerText.Trim();
 
-                    if (xnlFaturaAltBilgiNode["KPB_ATUT"] != null) FOKCOdenecekTutar = StrToDecimalDef(xnlFaturaAltBilgiNode["KPB_ATUT"].InnerText.Trim().ToString(), 0);
-                    if (xnlFaturaAltBilgiNode["TARIHI"] != null) FtahsilBelgeTarihi = Convert.ToDateTime(xnlFaturaAltBilgiNode["TARIHI"].InnerText.Trim().ToString());
-                    if (xnlFaturaAltBilgiNode["KURUM_CARI_ADI"] != null) FtahsilKurumCariAdi = xnlFaturaAltBilgiNode["KURUM_CARI_ADI"].InnerText.Trim().ToString();
-                    if (xnlFaturaAltBilgiNode["TCVERGI_NO"] != null) FtahsilTCVergiNo = xnlFaturaAltBilgiNode["TCVERGI_NO"].InnerText.Trim().ToString();
-                    if (xnlFaturaAltBilgiNode["BELGE_NO"] != null) FtahsilBelgeNo = xnlFaturaAltBilgiNode["BELGE_NO"].InnerText.Trim().ToString();
-                    if (xnlFaturaAltBilgiNode["ABONE_NO"] != null) FtahsilAboneNo = xnlFaturaAltBilgiNode["ABONE_NO"].InnerText.Trim().ToString();
-                    if (xnlFaturaAltBilgiNode["KOMISYON_DURUMU"] != null) FtahsilKomisyonDrm = StrToIntDef(xnlFaturaAltBilgiNode["KOMISYON_DURUMU"].InnerText.Trim().ToString(), 0);
-                    if (xnlFaturaAltBilgiNode["KOMISYON_TUTARI"] != null) FtahsilKomisyonTutari = StrToDecimalDef(xnlFaturaAltBilgiNode["KOMISYON_TUTARI"].InnerText.Trim().ToString(), 0);
+                    if (xnlFaturaAltBilgiNode["KPB_ATUT"] != null) FOKCOdenecekTutar = StrToDecimalDef(xnlFaturaAltBilgiNode["KPB_ATUT"].InnerText.Trim(), 0);
+                    if (xnlFaturaAltBilgiNode["TARIHI"] != null) FtahsilBelgeTarihi = Convert.ToDateTime(xnlFaturaAltBilgiNode["TARIHI"].InnerText.Trim());
+                    if (xnlFaturaAltBilgiNode["KURUM_CARI_ADI"] != null) FtahsilKurumCariAdi = xnlFaturaAltBilgiNode["KURUM_CARI_ADI"].InnerText.Trim();
+                    if (xnlFaturaAltBilgiNode["TCVERGI_NO"] != null) FtahsilTCVergiNo = xnlFaturaAltBilgiNode["TCVERGI_NO"].InnerText.Trim();
+                    if (xnlFaturaAltBilgiNode["BELGE_NO"] != null) FtahsilBelgeNo = xnlFaturaAltBilgiNode["BELGE_NO"].InnerText.Trim();
+                    if (xnlFaturaAltBilgiNode["ABONE_NO"] != null) FtahsilAboneNo = xnlFaturaAltBilgiNode["ABONE_NO"].InnerText.Trim();
+                    if (xnlFaturaAltBilgiNode["KOMISYON_DURUMU"] != null) FtahsilKomisyonDrm = StrToIntDef(xnlFaturaAltBilgiNode["KOMISYON_DURUMU"].InnerText.Trim(), 0);
+                    if (xnlFaturaAltBilgiNode["KOMISYON_TUTARI"] != null) FtahsilKomisyonTutari = StrToDecimalDef(xnlFaturaAltBilgiNode["KOMISYON_TUTARI"].InnerText.Trim(), 0);
                     FOKCOdemeKodu = 1; // Tahsilatlarda Ödeme Türü "NAKİT-Ödeme Sınıfı:1" Varsayılan Veriliyor.
 
                     // A commission is kept only for invoice collections whose commission status is
@@ -199,10 +199,10 @@ namespace lanvoLix
                     ATamOdeme = false;
                     FErpBlBankaKodu = 0; FErpPosTanimi = ""; FOKCOdemeKodu = 0;
                     FOKCOdenecekTutar = 0;
-                    if (xnlFaturaAltBilgiNode["ISLEM_TURU"] != null) AErpIslemKodu = StrToIntDef(xnlFaturaAltBilgiNode["ISLEM_TURU"].InnerText.Trim().ToString(), 0);
-                    if (xnlFaturaAltBilgiNode["BLBNHSKODU"] != null) FErpBlBankaKodu = StrToInt64Def(xnlFaturaAltBilgiNode["BLBNHSKODU"].InnerText.Trim().ToString(), 0);
-                    if (xnlFaturaAltBilgiNode["POS_DETAY"] != null) FErpPosTanimi = xnlFaturaAltBilgiNode["POS_DETAY"].InnerText.Trim().ToString();
-                    if (xnlFaturaAltBilgiNode["KPB_ATUT"] != null) FOKCOdenecekTutar = StrToDecimalDef(xnlFaturaAltBilgiNode["KPB_ATUT"].InnerText.Trim().ToString(), 0);
+                    if (xnlFaturaAltBilgiNode["ISLEM_TURU"] != null) AErpIslemKodu = StrToIntDef(xnlFaturaAltBilgiNode["ISLEM_TURU"].InnerText.Trim(), 0);
+                    if (xnlFaturaAltBilgiNode["BLBNHSKODU"] != null) FErpBlBankaKodu = StrToInt64Def(xnlFaturaAltBilgiNode["BLBNHSKODU"].InnerText.Trim(), 0);
+                    if (xnlFaturaAltBilgiNode["POS_DETAY"] != null) FErpPosTanimi = xnlFaturaAltBilgiNode["POS_DETAY"].InnerText.Trim();
+                    if (xnlFaturaAltBilgiNode["KPB_ATUT"] != null) FOKCOdenecekTutar = StrToDecimalDef(xnlFaturaAltBilgiNode["KPB_ATUT"].InnerText.Trim(), 0);
 
                     FOKCOdemeKodu = 1; // Varsayılan Veriliyor.
                     if (AErpIslemKodu == 3) // Masraf Hesapla
@@ -310,15 +310,15 @@ namespace lanvoLix
                     /* EkleSales */
                     FErpKisimKodu = -1; FOKCBarkodu = ""; FOKCBirimKodu = 1;
                     FErpSatirTutari = 0;
-                    FOKCUrunAdi = xnlFaturaHareket["STOK_ADI"].InnerText.Trim().ToString();
-                    FOKCBLStokKodu = StrToInt64Def(xnlFaturaHareket["BLSTKODU"].InnerText.Trim().ToString(), 0);
-                    FOKCUrunBirimi = xnlFaturaHareket["NOEND_YZK_BIRIM_ENG"].InnerText.Trim().ToString();
-                    FiyatKac = StrToDecimalDef(xnlFaturaHareket["NOEND_YZK_TEMEL_FIYAT"].InnerText.Trim().ToString(), 0);
-                    MiktarKac = StrToDecimalDef(xnlFaturaHareket["MIKTARI_2"].InnerText.Trim().ToString(), 0);
-                    IndirimTutari = StrToDecimalDef(xnlFaturaHareket["NOEND_YZK_INDIRIMTUTARI"].InnerText.Trim().ToString(), 0);
-                    if (xnlFaturaHareket["NOEND_YZK_SATIRTUTARI"] != null) FErpSatirTutari = StrToDecimalDef(xnlFaturaHareket["NOEND_YZK_SATIRTUTARI"].InnerText.Trim().ToString(), 0);
-                    if (xnlFaturaHareket["NOEND_YZK_DEPARTMAN"] != null) FErpKisimKodu = StrToIntDef(xnlFaturaHareket["NOEND_YZK_DEPARTMAN"].InnerText.Trim().ToString(), 0);
-                    if (xnlFaturaHareket["BARKODU"] != null) FOKCBarkodu = xnlFaturaHareket["BARKODU"].InnerText.Trim().Trim().ToString();
+                    FOKCUrunAdi = xnlFaturaHareket["STOK_ADI"].InnerText.Trim();
+                    FOKCBLStokKodu = StrToInt64Def(xnlFaturaHareket["BLSTKODU"].InnerText.Trim(), 0);
+                    FOKCUrunBirimi = xnlFaturaHareket["NOEND_YZK_BIRIM_ENG"].InnerText.Trim();
+                    FiyatKac = StrToDecimalDef(xnlFaturaHareket["NOEND_YZK_TEMEL_FIYAT"].InnerText.Trim(), 0);
+                    MiktarKac = StrToDecimalDef(xnlFaturaHareket["MIKTARI_2"].InnerText.Trim(), 0);
+                    IndirimTutari = StrToDecimalDef(xnlFaturaHareket["NOEND_YZK_INDIRIMTUTARI"].InnerText.Trim(), 0);
+                    if (xnlFaturaHareket["NOEND_YZK_SATIRTUTARI"] != null) FErpSatirTutari = StrToDecimalDef(xnlFaturaHareket["NOEND_YZK_SATIRTUTARI"].InnerText.Trim(), 0);
+                    if (xnlFaturaHareket["NOEND_YZK_DEPARTMAN"] != null) FErpKisimKodu = StrToIntDef(xnlFaturaHareket["NOEND_YZK_DEPARTMAN"].InnerText.Trim(), 0);
+                    if (xnlFaturaHareket["BARKODU"] != null) FOKCBarkodu = xnlFaturaHareket["BARKODU"].InnerText.Trim();
                     // A barcode whose first character is "2" sends unit code 2. Otherwise the line
                     // keeps unit code 1.
                     if (FOKCBarkodu != "" && FOKCBarkodu.Substring(0, 1) == "2") FOKCBirimKodu = 2;
@@ -389,7 +389,7 @@ namespace lanvoLix
                         TranPrms.reqMem.BatchTranItems[FUrunDongu].DepartId = FOKCPluKisimNo.ToString().PadLeft(2, '0');
                         TranPrms.reqMem.BatchTranItems[FUrunDongu].CollId = "00";
                         TranPrms.reqMem.BatchTranItems[FUrunDongu].Quantity = FOKCMiktari.ToString().PadLeft(8, '0');
-                        TranPrms.reqMem.BatchTranItems[FUrunDongu].Barcode = FOKCBarkodu.ToString().PadLeft(13, '0');
+                        TranPrms.reqMem.BatchTranItems[FUrunDongu].Barcode = FOKCBarkodu.PadLeft(13, '0');
                         TranPrms.reqMem.BatchTranItems[FUrunDongu].Rate = "";
                         TranPrms.reqMem.BatchTranItems[FUrunDongu].TaxRate = "";
                         TranPrms.reqMem.BatchTranItems[FUrunDongu].UnitCode = FOKCBirimKodu.ToString();
