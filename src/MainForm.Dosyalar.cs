@@ -322,6 +322,7 @@ namespace lanvoLix
 			// GetEslestirmeKisimNo.
 			FErpKisimKodu               = -1;
 			FErpBelgeTipi               = 0;
+			FTahsilatKodu               = 0;
 			FErpFaturaKesilsin          = 0;
 			FFaturaEvrakNo              = "";
 			FIrsaliyeDurumu             = 0;

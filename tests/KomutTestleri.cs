@@ -133,6 +133,12 @@ namespace lanvoLix.Tests
                 Assert.StartsWith("HATA=Belge Başlatma=Fiş işlemi başlatılamadı. 220", o.Komut("BELGEBASLAT"));
                 o.Cihaz.TranStatus = 3;
                 Assert.StartsWith("HATA=Belge İptal=Fiş işlemi iptal edilemedi. 201", o.Komut("BELGEIPTAL"));
+
+                // After a collection the next start opens a receipt, not that collection again.
+                o.Cihaz.TranStatus = 1;
+                Assert.StartsWith("TAMAM=TAMAM=Cari tahsilat", o.Komut("CARITAHSILAT", null, Veri.CariHr(1, "100,00")));
+                Assert.Equal("TAMAM=Belge Başlatma=0: Fiş işlemi başlatıldı.", o.Komut("BELGEBASLAT"));
+                Assert.Equal("00", o.Cihaz.AcikBelge.Tip);
             }
         }
 
